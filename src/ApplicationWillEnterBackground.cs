@@ -1,0 +1,4 @@
+/// <summary>
+/// Handler with no arguments, called when entering the background.
+/// </summary>
+public delegate void ApplicationWillEnterBackground();

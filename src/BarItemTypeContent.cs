@@ -1,0 +1,9 @@
+/// <summary>
+/// Kinds of content a bar item holds: text, a button or segments.
+/// </summary>
+public enum BarItemTypeContent
+{
+    Text,
+    Button,
+    Segments
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Handler given the task of a bundle waiting to download.
+/// </summary>
+public delegate void BundleWaitDownloadNotification(BundleTask task);

@@ -1,0 +1,8 @@
+/// <summary>
+/// default(CachePolicy) is UseProtocolCachePolicy, the first member.
+/// </summary>
+public enum CachePolicy
+{
+    UseProtocolCachePolicy,
+    ReloadLocalCacheData,
+}

@@ -1,0 +1,98 @@
+using System;
+using UnityEngine;
+using Hextension;
+/// <summary>
+/// Holds the per-side board state: the geometry set, the element and group storages, and the
+/// current selection.
+/// </summary>
+public class GameBoxSettings
+{
+	public Country Country;
+	public GameBoxSettings.GeometryStock Geometry;
+	public GameBoxSettings.GroupsStorageType Groups;
+	public PairGroupElement Selected;
+	public GameBoxSettings.ElementsStorageType Elements;
+
+	/// <summary>
+	/// The closure runs on the new instance so the fields can be set in one expression. With no
+	/// closure every field stays null.
+	/// </summary>
+	public GameBoxSettings (Action<GameBoxSettings> closure = null)
+	{
+		if (closure == null) {
+			return;
+		}
+		closure.Invoke (this);
+	}
+
+	/// <summary>
+	/// Both storages share the side, container and delegate and differ only in geometry. Elements
+	/// use Geometry.Element and groups use Geometry.Group.
+	/// </summary>
+	public static GameBoxSettings Create (Country country, Side side, Transform container, GameBoxPresenter.IDelegate assistant)
+	{
+		return new GameBoxSettings (delegate(GameBoxSettings obj) {
+			obj.Country = country;
+			obj.Selected = null;
+			// The stock must exist before the presenters are built, because they read its Element
+			// and Group entries.
+			obj.Geometry = GameBoxSettings.CreateStock (side);
+			obj.Elements = new GameBoxSettings.ElementsStorageType
+			{
+				Delegate = new GameBoxPresenter
+				{
+					Side = side,
+					Delegate = assistant,
+					Container = container,
+					Geometry = obj.Geometry.Element
+				}
+			};
+			obj.Groups = new GameBoxSettings.GroupsStorageType
+			{
+				Delegate = new GameBoxPresenter
+				{
+					Side = side,
+					Delegate = assistant,
+					Container = container,
+					Geometry = obj.Geometry.Group
+				}
+			};
+		});
+	}
+
+	public class GeometryStock
+	{
+		public IGeometry ActiveGroup;
+		public IGeometry Combination;
+		public IGeometry Group;
+		public IGeometry Element;
+	}
+
+	/// <summary>
+	/// On a notched device all four geometries use the IPhoneX variants. Otherwise the base layouts
+	/// are used.
+	/// </summary>
+	private static GameBoxSettings.GeometryStock CreateStock(Side side)
+	{
+		if (Helper.DeviceIsIphoneX())
+		{
+			return new GameBoxSettings.GeometryStock
+			{
+				Group = new GeometryGroupIPhoneX(side),
+				Element = new GeometryElementIPhoneX(side),
+				ActiveGroup = new GeometryActiveIPhoneX(side),
+				Combination = new GeometryCombinationIPhoneX(side)
+			};
+		}
+		return new GameBoxSettings.GeometryStock
+		{
+			Group = new GeometryGroup(side),
+			Element = new GeometryElement(side),
+			ActiveGroup = new GeometryActive(side),
+			Combination = new GeometryCombination(side)
+		};
+	}
+
+	public class ElementsStorageType : GameBoxStorage<ComponentElement, Transform>{}
+	public class GroupsStorageType : GameBoxStorage<GroupOfElements, Transform>{}
+}

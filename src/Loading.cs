@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component, with no behaviour in this class.
+/// </summary>
+public class Loading : MonoBehaviour
+{
+}

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using ru.cyvomex.tanks.utils;
 
 public class BookScreenController : ScreenController {
   public struct Options {

@@ -16,9 +16,9 @@ public class BorderButtonToolbar : ButtonToolbar
 		DoubleFrame.SetActive(false);
 	}
 
-	public override ButtonToolbar AddItem(ToolbarItem item, bool condition = true)
+	public override ButtonToolbar AddItem(ToolbarItem item, bool visible = true)
 	{
-		base.AddItem(item, condition);
+		base.AddItem(item, visible);
 		// The frame is picked from the running Count. With three or more items neither frame
 		// shows.
 		this.SingleFrame.SetActive(this.Count == 1);

@@ -1,4 +1,3 @@
-using Omega;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,12 +14,12 @@ public class ButtonToolbar : MonoBehaviour, IToolbar
 	}
 
 	/// <summary>
-	/// When condition is false the item is destroyed instead of added, so callers can chain
+	/// When visible is false the item is destroyed instead of added, so callers can chain
 	/// optional items. Count and the frames stay unchanged.
 	/// </summary>
-	public virtual ButtonToolbar AddItem(ToolbarItem item, bool condition = true)
+	public virtual ButtonToolbar AddItem(ToolbarItem item, bool visible = true)
 	{
-		if (!condition)
+		if (!visible)
 		{
 			Destroy(item.gameObject);
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using SmartLocalization;
+using ru.cyvomex.tanks.utils;
 
 /// <summary>
 /// Swaps the Image sprite between the two languages and follows later language changes until

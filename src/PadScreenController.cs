@@ -140,7 +140,7 @@ public class PadScreenController : FluxScreenController
 
                 // Pushed without animation. Closing it commits the recipe and dismisses with no
                 // animation.
-                yield return NavigationController.PushScreenController(ScreenController.Factory.Create(ScreenTypes.Combination, new CombinationScreenController.Options
+                yield return NavigationController.PushScreenController(Factory.Create(ScreenTypes.Combination, new CombinationScreenController.Options
                 {
                     Recipe = recipe, OnClose = () =>
                     {

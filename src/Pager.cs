@@ -1,19 +1,11 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CielaSpike;
 using System;
 using System.Linq;
 using UnityEngine.UI;
 
 public interface IPagerDelegate
 {
-}
-
-public interface IPagerDataSource
-{
-    int NumberOfPagesInPager(Pager pager);
-    MonoBehaviour GetCellForPager(Pager pager, int segmentIndex);
-    string GetPageKeyCode(Pager pager, int segmentIndex);
 }
 
 /// <summary>

@@ -1,6 +1,7 @@
 using System.Collections;
 using DG.Tweening;
 using UnityEngine;
+using ru.cyvomex.tanks.utils;
 
 public class StartGame : MonoBehaviour
 {

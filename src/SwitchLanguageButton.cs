@@ -1,5 +1,6 @@
 using System;
 using UnityEngine.UI;
+using ru.cyvomex.tanks.utils;
 
 /// <summary>
 /// Switches between exactly two locales, Russian and English.

@@ -1,3 +1,4 @@
+using ru.cyvomex.tanks.utils;
 using DG.Tweening;
 using UnityEngine;
 using Flux;

@@ -78,5 +78,10 @@ namespace ru.cyvomex.tanks.utils
 
     public static readonly HashPrefab Instance = new HashPrefab();
 
+    public GameObject LoadGameObject(string path)
+    {
+      return get(path) as GameObject;
+    }
+
   }
 }

@@ -19,7 +19,7 @@ namespace ru.cyvomex.tanks.utils
     void Start()
     {
       // Подписываем обработчик для смены изображения при смене языка     
-      string gameLocale = UtilLocale.Instance.getLocale ();
+      string gameLocale = UtilLocale.Instance.GetLocale ();
       // An Image on the same GameObject is required, because OnChangeLanguage writes its sprite.
       imageObject = GetComponent<Image>();
       LanguageManager languageManager = LanguageManager.Instance;
@@ -28,7 +28,7 @@ namespace ru.cyvomex.tanks.utils
       // When the manager's default differs from the saved or system locale, that locale is applied
       // and saved again.
       if (languageManager.defaultLanguage != gameLocale) {
-        UtilLocale.Instance.setLocale (UtilLocale.Instance.getLocale ());
+        UtilLocale.Instance.SetLocale (UtilLocale.Instance.GetLocale ());
       }
         
       // Called once directly so the sprite matches the current language before any change event

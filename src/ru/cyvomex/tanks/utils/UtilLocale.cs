@@ -27,19 +27,19 @@ namespace ru.cyvomex.tanks.utils
     /// </summary>
     private UtilLocale()
     {
-      // The constructor applies the resolved locale and saves it, so later calls to getLocale
+      // The constructor applies the resolved locale and saves it, so later calls to GetLocale
       // return the stored value.
-      string locale = getLocale();
+      string locale = GetLocale();
       LanguageManager defaultLanguageManager = LanguageManager.Instance;
       defaultLanguageManager.OnChangeLanguage += OnChangeLanguage;
-      setLocale(locale);
+      SetLocale(locale);
     }
 
     /// <summary>
     /// Изменение локали программно
     /// </summary>
     /// <param name="locale">Locale.</param>
-    public void setLocale(string locale)
+    public void SetLocale(string locale)
     {
       LanguageManager defaultLanguageManager = LanguageManager.Instance;
       // locale is not checked against accessLocale here.
@@ -55,7 +55,7 @@ namespace ru.cyvomex.tanks.utils
     /// Уточнение текущей локали игрока
     /// </summary>
     /// <returns>The locale.</returns>
-    public string getLocale()
+    public string GetLocale()
     {
       string locale = string.Empty;
       string savedLocale = PlayerPrefs.GetString(PLAYER_PREFS_KEY_LOCALE, string.Empty);
@@ -101,9 +101,14 @@ namespace ru.cyvomex.tanks.utils
     /// Touching Instance runs the constructor, which applies the locale. The returned value is
     /// discarded.
     /// </summary>
-    public static void init()
+    public static void Init()
     {
-      Instance.getLocale ();
+      Instance.GetLocale ();
+    }
+
+    public static bool IsSystemLanguageEn()
+    {
+      return Application.systemLanguage == SystemLanguage.English;
     }
 
     private void OnChangeLanguage(LanguageManager thisLanguageManager)

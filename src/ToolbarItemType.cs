@@ -1,0 +1,8 @@
+/// <summary>
+/// The toolbar buttons' looks. GreenButton is 0.
+/// </summary>
+public enum ToolbarItemType
+{
+    GreenButton,
+    GreyButton
+}

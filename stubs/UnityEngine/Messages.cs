@@ -1,0 +1,119 @@
+// Part of the Unity stand-in (not Unity API): calls the message methods (Awake, Start, Update, ...) that Unity finds by name,
+// and wires a new component's empty serialized fields the way a prefab's wiring would.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    static class Messages
+    {
+        static readonly Dictionary<(Type, string), MethodInfo> cache = new Dictionary<(Type, string), MethodInfo>();
+
+        internal static MethodInfo Find(Type type, string name)
+        {
+            if (cache.TryGetValue((type, name), out var m)) return m;
+            for (var t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
+            return cache[(type, name)] = m;
+        }
+
+        /// <summary>Calls the message if the component has it; an exception is logged, as Unity does, and the game goes on.</summary>
+        internal static bool Send(MonoBehaviour c, string name, object arg = null)
+        {
+            return Call(c, name, arg, out _);
+        }
+
+        internal static bool Call(MonoBehaviour c, string name, object arg, out object result)
+        {
+            result = null;
+            var m = Find(c.GetType(), name);
+            if (m == null) return false;
+            try
+            {
+                result = m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { arg });
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException);
+            }
+            return true;
+        }
+    }
+
+    static class Wiring
+    {
+        /// <summary>Component types whose fields are being wired (the chain); a type on it is not wired again.</summary>
+        static readonly List<Type> chain = new List<Type>();
+
+        static IEnumerable<FieldInfo> SerializedFields(Type type)
+        {
+            for (var t = type; t != null && t != typeof(Component); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsDefined(typeof(NonSerializedAttribute), false)
+                        && !f.IsInitOnly && !typeof(Delegate).IsAssignableFrom(f.FieldType))
+                        yield return f;
+        }
+
+        /// <summary>Each serialized field still null of type GameObject, Transform or a component gets a new child named after the field.</summary>
+        internal static void Wire(Component c)
+        {
+            chain.Add(c.GetType());
+            try
+            {
+                foreach (var f in SerializedFields(c.GetType()))
+                {
+                    var type = f.FieldType;
+                    if (f.IsDefined(typeof(HideInInspector), false) || f.GetValue(c) != null) continue;
+                    if (type != typeof(GameObject) && !(typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !chain.Contains(type))) continue;
+                    var child = new GameObject(f.Name, c.gameObject.isAsset);
+                    child.transform.SetParent(c.transform, false);
+                    f.SetValue(c, type == typeof(GameObject) ? child : (object)child.AddComponent(type));
+                }
+            }
+            finally { chain.RemoveAt(chain.Count - 1); }
+        }
+
+        /// <summary>Instantiate's copy of the serialized fields (all fields of the stand-in's own types, whose events start empty);
+        /// a reference to an object inside the copied hierarchy is remapped to its copy.</summary>
+        internal static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
+        {
+            var fields = SerializedFields(from.GetType()).Where(f => f.DeclaringType.Assembly != typeof(Object).Assembly)
+                .Concat(AllStandInFields(from.GetType()));
+            foreach (var f in fields)
+            {
+                var value = f.GetValue(from);
+                if (value is Events.UnityEventBase) continue;
+                f.SetValue(to, Remap(value, map));
+            }
+        }
+
+        static IEnumerable<FieldInfo> AllStandInFields(Type type)
+        {
+            for (var t = type; t != typeof(Component); t = t.BaseType)
+                if (t.Assembly == typeof(Object).Assembly && t != typeof(MonoBehaviour))
+                    foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        yield return f;
+        }
+
+        static object Remap(object value, Dictionary<Object, Object> map)
+        {
+            if (value is Object o) return map.TryGetValue(o, out var n) ? n : o;
+            if (value is Array a)
+            {
+                var copy = (Array)a.Clone();
+                for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
+                return copy;
+            }
+            if (value is System.Collections.IList l && value.GetType().IsGenericType)
+            {
+                var copy = (System.Collections.IList)Activator.CreateInstance(value.GetType());
+                foreach (var item in l) copy.Add(Remap(item, map));
+                return copy;
+            }
+            return value;
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+// The stand-in and the game keep static state: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Runs the Scene program (examples/Scene, built beside the tests) in a fresh process, so the game's static state
+/// (StartGame._isInitialized and the like) starts anew each time, as when the player starts the game.
+/// </summary>
+public static class SceneRun
+{
+    /// <summary>
+    /// Feeds the player's commands (one a line) to a fresh run of the scene and returns what it printed.
+    /// PlayerPrefs are kept in prefsFolder (a fresh temporary folder when null): pass the same folder again to start the game
+    /// again on its saves. lang is the system language the game sees (LANG).
+    /// </summary>
+    public static string Play(string commands, string prefsFolder = null, string lang = "en_US.UTF-8")
+    {
+        var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet", "Scene.dll")
+        {
+            WorkingDirectory = AppContext.BaseDirectory,
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+            UseShellExecute = false,
+        };
+        start.Environment["UNITY_PERSISTENT_DATA_PATH"] = prefsFolder ?? FreshFolder();
+        start.Environment["LANG"] = lang;
+        using (var process = Process.Start(start))
+        {
+            var output = process.StandardOutput.ReadToEndAsync();
+            var errors = process.StandardError.ReadToEndAsync();
+            process.StandardInput.Write(commands);
+            process.StandardInput.Close();
+            if (!process.WaitForExit(120000))
+            {
+                process.Kill(true);
+                throw new TimeoutException("the scene did not end:\n" + output.Result);
+            }
+            return output.Result + errors.Result;
+        }
+    }
+
+    public static string FreshFolder()
+    {
+        var folder = Path.Combine(Path.GetTempPath(), "scene-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        return folder;
+    }
+}

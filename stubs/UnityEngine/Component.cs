@@ -12,8 +12,6 @@ namespace UnityEngine
 
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-
         /// <summary>Set once PlayerLoop has taken the component in (Awake pending or done).</summary>
         internal bool added;
         internal bool awoken;
@@ -24,15 +22,8 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 
-        public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
-
-        public bool CompareTag(string t) { return gameObject.CompareTag(t); }
-
-        public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, options); }
     }
 
     public class Behaviour : Component

@@ -39,10 +39,7 @@ namespace UnityEngine
         public float time { get; set; }
     }
 
-    public class Canvas : Behaviour
-    {
-        public int sortingOrder { get; set; }
-    }
+    public class Canvas : Behaviour { }
 
     /// <summary>Camera.main is made on first use (the scene has no camera otherwise): a portrait screen's aspect, Unity's default size.</summary>
     public class Camera : Behaviour

@@ -51,8 +51,6 @@ namespace UnityEngine
             PlayerLoop.ActivityChanged(this, was);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         /// <summary>[RequireComponent] types are added first; then the new component's fields are wired and it gets Awake and OnEnable.</summary>
@@ -85,11 +83,6 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var list = new List<T>();
@@ -102,16 +95,6 @@ namespace UnityEngine
             if (!includeInactive && !go.activeInHierarchy && !go.isAsset) return;
             list.AddRange(go.GetComponents<T>());
             foreach (var child in go.transform.children.ToArray()) Collect(child.gameObject, includeInactive, list);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (var t = transform; t != null; t = t.parent)
-            {
-                var c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default(T);
         }
 
         public void SendMessage(string methodName, SendMessageOptions options)

@@ -33,11 +33,6 @@ namespace UnityEngine
             if (obj != null) PlayerLoop.ScheduleDestroy(obj, t);
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            if (obj != null) PlayerLoop.DestroyNow(obj);
-        }
-
         /// <summary>There is one scene here, so every object already outlives scene loads.</summary>
         public static void DontDestroyOnLoad(Object target) { }
 

@@ -142,7 +142,7 @@ namespace UnityEngine
         internal static void Added(Component c)
         {
             c.added = true;
-            if (!(c is MonoBehaviour m)) return;
+            if (!(c is MonoBehaviour m) || c.gameObject.isAsset) return;
             pendingStart.Add(m);
             if (!c.gameObject.activeInHierarchy) return;
             m.awoken = true;

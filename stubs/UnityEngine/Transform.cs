@@ -28,10 +28,6 @@ namespace UnityEngine
 
         public Transform parent { get { return _parent; } set { SetParent(value, true); } }
 
-        public int childCount { get { return children.Count; } }
-
-        public Transform GetChild(int index) { return children[index]; }
-
         public void SetParent(Transform p) { SetParent(p, true); }
 
         public void SetParent(Transform p, bool worldPositionStays)
@@ -45,18 +41,12 @@ namespace UnityEngine
             PlayerLoop.ActivityChanged(gameObject, was);
         }
 
-        public int GetSiblingIndex() { return _parent == null ? 0 : _parent.children.IndexOf(this); }
-
-        public void SetSiblingIndex(int index)
+        public void SetAsFirstSibling()
         {
             if (_parent == null) return;
             _parent.children.Remove(this);
-            _parent.children.Insert(Mathf.Clamp(index, 0, _parent.children.Count), this);
+            _parent.children.Insert(0, this);
         }
-
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
         /// <summary>A child by name, or by a path of names ("a/b"), inactive ones included.</summary>
         public Transform Find(string n)
@@ -110,7 +100,6 @@ namespace UnityEngine
     {
         public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
 
         public Vector2 anchoredPosition
@@ -119,7 +108,7 @@ namespace UnityEngine
             set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
         }
 
-        /// <summary>The size from sizeDelta and, for stretched anchors, the parent's size; placed around the pivot.</summary>
+        /// <summary>The size from sizeDelta and, for stretched anchors, the parent's size; centred on the object's position.</summary>
         public Rect rect
         {
             get
@@ -130,7 +119,7 @@ namespace UnityEngine
                     var ps = p.rect.size;
                     size += new Vector2(ps.x * (anchorMax.x - anchorMin.x), ps.y * (anchorMax.y - anchorMin.y));
                 }
-                return new Rect(-pivot.x * size.x, -pivot.y * size.y, size.x, size.y);
+                return new Rect(-size.x / 2, -size.y / 2, size.x, size.y);
             }
         }
 
@@ -140,7 +129,6 @@ namespace UnityEngine
             var r = (RectTransform)o;
             anchorMin = r.anchorMin;
             anchorMax = r.anchorMax;
-            pivot = r.pivot;
             sizeDelta = r.sizeDelta;
         }
     }

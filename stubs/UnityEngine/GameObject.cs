@@ -18,6 +18,11 @@ namespace UnityEngine
 
         public GameObject(string name) : this(name, false) { }
 
+        public GameObject(string name, params Type[] components) : this(name, false)
+        {
+            foreach (var type in components) AddComponent(type);
+        }
+
         internal GameObject(string name, bool asset)
         {
             this.name = name;

@@ -5,6 +5,10 @@ namespace UnityEngine
 {
     public static class Mathf
     {
+        public const float PI = (float)Math.PI;
+        public static float Sin(float f) { return (float)Math.Sin(f); }
+        public static float Clamp01(float value) { return Clamp(value, 0, 1); }
+        public static float Abs(float f) { return Math.Abs(f); }
         public static float Min(float a, float b) { return Math.Min(a, b); }
         public static float Max(float a, float b) { return Math.Max(a, b); }
         public static int Clamp(int value, int min, int max) { return Math.Max(min, Math.Min(max, value)); }
@@ -19,10 +23,13 @@ namespace UnityEngine
 
         public static Vector2 zero { get { return new Vector2(0, 0); } }
         public static Vector2 one { get { return new Vector2(1, 1); } }
+        public static Vector2 up { get { return new Vector2(0, 1); } }
         public static Vector2 left { get { return new Vector2(-1, 0); } }
         public static Vector2 right { get { return new Vector2(1, 0); } }
 
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
+
+        public static Vector2 Scale(Vector2 a, Vector2 b) { return new Vector2(a.x * b.x, a.y * b.y); }
 
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
         public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
@@ -86,6 +93,13 @@ namespace UnityEngine
         public static Quaternion identity { get { return new Quaternion(); } }
 
         public static Quaternion Euler(float x, float y, float z) { return new Quaternion { eulerAngles = new Vector3(x, y, z) }; }
+
+        public static Quaternion Euler(Vector3 euler) { return new Quaternion { eulerAngles = euler }; }
+
+        public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
+        {
+            return Euler(a.eulerAngles + (b.eulerAngles - a.eulerAngles) * Mathf.Clamp01(t));
+        }
 
         public static Quaternion operator *(Quaternion a, Quaternion b) { return new Quaternion { eulerAngles = a.eulerAngles + b.eulerAngles }; }
     }

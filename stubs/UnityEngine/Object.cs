@@ -41,6 +41,13 @@ namespace UnityEngine
             return (T)Instantiate((Object)original);
         }
 
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
+        {
+            var copy = Instantiate(original);
+            GameObjectOf(copy).transform.SetParent(parent, worldPositionStays);
+            return copy;
+        }
+
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             var copy = Instantiate(original);

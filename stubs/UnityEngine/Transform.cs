@@ -100,7 +100,32 @@ namespace UnityEngine
     {
         public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
+        public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
+
+        /// <summary>The lower left corner's offset from the lower left anchor.</summary>
+        public Vector2 offsetMin
+        {
+            get { return anchoredPosition - Vector2.Scale(sizeDelta, pivot); }
+            set
+            {
+                var change = value - offsetMin;
+                sizeDelta -= change;
+                anchoredPosition += Vector2.Scale(change, Vector2.one - pivot);
+            }
+        }
+
+        /// <summary>The upper right corner's offset from the upper right anchor.</summary>
+        public Vector2 offsetMax
+        {
+            get { return anchoredPosition + Vector2.Scale(sizeDelta, Vector2.one - pivot); }
+            set
+            {
+                var change = value - offsetMax;
+                sizeDelta += change;
+                anchoredPosition += Vector2.Scale(change, pivot);
+            }
+        }
 
         public Vector2 anchoredPosition
         {
@@ -108,7 +133,7 @@ namespace UnityEngine
             set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
         }
 
-        /// <summary>The size from sizeDelta and, for stretched anchors, the parent's size; centred on the object's position.</summary>
+        /// <summary>The size from sizeDelta and, for stretched anchors, the parent's size; placed around the pivot.</summary>
         public Rect rect
         {
             get
@@ -119,7 +144,7 @@ namespace UnityEngine
                     var ps = p.rect.size;
                     size += new Vector2(ps.x * (anchorMax.x - anchorMin.x), ps.y * (anchorMax.y - anchorMin.y));
                 }
-                return new Rect(-size.x / 2, -size.y / 2, size.x, size.y);
+                return new Rect(-pivot.x * size.x, -pivot.y * size.y, size.x, size.y);
             }
         }
 
@@ -129,6 +154,7 @@ namespace UnityEngine
             var r = (RectTransform)o;
             anchorMin = r.anchorMin;
             anchorMax = r.anchorMax;
+            pivot = r.pivot;
             sizeDelta = r.sizeDelta;
         }
     }

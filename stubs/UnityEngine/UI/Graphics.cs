@@ -47,6 +47,7 @@ namespace UnityEngine.UI
     {
         public Sprite sprite { get; set; }
         public float fillAmount { get; set; } = 1;
+        public bool preserveAspect { get; set; }
     }
 
     public class Mask : UIBehaviour { }

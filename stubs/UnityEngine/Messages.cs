@@ -76,26 +76,22 @@ namespace UnityEngine
             finally { chain.RemoveAt(chain.Count - 1); }
         }
 
-        /// <summary>Instantiate's copy of the serialized fields (all fields of the stand-in's own types, whose events start empty);
-        /// a reference to an object inside the copied hierarchy is remapped to its copy.</summary>
+        /// <summary>Instantiate's copy of the serialized fields, and of the stand-in's own components' values (not their events or
+        /// other collections, which start anew); a reference to an object inside the copied hierarchy is remapped to its copy.</summary>
         internal static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
         {
             var fields = SerializedFields(from.GetType()).Where(f => f.DeclaringType.Assembly != typeof(Object).Assembly)
-                .Concat(AllStandInFields(from.GetType()));
-            foreach (var f in fields)
-            {
-                var value = f.GetValue(from);
-                if (value is Events.UnityEventBase) continue;
-                f.SetValue(to, Remap(value, map));
-            }
+                .Concat(StandInValues(from.GetType()));
+            foreach (var f in fields) f.SetValue(to, Remap(f.GetValue(from), map));
         }
 
-        static IEnumerable<FieldInfo> AllStandInFields(Type type)
+        static IEnumerable<FieldInfo> StandInValues(Type type)
         {
             for (var t = type; t != typeof(Component); t = t.BaseType)
                 if (t.Assembly == typeof(Object).Assembly && t != typeof(MonoBehaviour))
                     foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        yield return f;
+                        if (f.FieldType.IsValueType || f.FieldType == typeof(string) || typeof(Object).IsAssignableFrom(f.FieldType))
+                            yield return f;
         }
 
         static object Remap(object value, Dictionary<Object, Object> map)

@@ -14,7 +14,7 @@ namespace UnityEngine
     public static class PlayerLoop
     {
         public const int FramesPerCommand = 120;
-        public const float FrameTime = 1f / 60;
+        internal const float FrameTime = 1f / 60;
 
         internal static int frame;
         internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
@@ -25,7 +25,7 @@ namespace UnityEngine
         internal static bool quitRequested;
 
         /// <summary>True once OnApplicationQuit has been sent; no frame runs after it.</summary>
-        public static bool HasQuit { get; private set; }
+        static bool HasQuit;
 
         /// <summary>Runs the first frames, then one command per line until "quit", Application.Quit() or the end of the input.</summary>
         public static void Run(TextReader input)
@@ -77,7 +77,7 @@ namespace UnityEngine
         }
 
         /// <summary>Sends OnApplicationQuit to every component, saves PlayerPrefs (as Unity does on quitting) and stops the loop.</summary>
-        public static void Quit()
+        static void Quit()
         {
             if (HasQuit) return;
             Broadcast("OnApplicationQuit", null);

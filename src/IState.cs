@@ -1,0 +1,6 @@
+/// <summary>
+/// Marker for the store's state and each of its slices.
+/// </summary>
+public interface IState
+{
+}

@@ -6,5 +6,6 @@ public enum ElementBorderType
     SolidYellow = 1,
     SolidRed = 2,
     DashedGreen = 3,
-    Empty = 4
+    Empty = 4,
+    DashedRed = 5
 }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using talmebex;
-using talmebex.crypt;
 using UnityEngine;
 
 public static class Game
@@ -229,7 +227,7 @@ public static class Game
     {
         var country = DataSet.GetCountryById(countryId);
         // A country with zero or negative cost, or one marked basic, is never sold. Every other
-        // country is Bought or ReadyToBuy, depending on whether its reward's store id is recorded
+        // country is Bought or NeedPurchase, depending on whether its reward's store id is recorded
         // as purchased.
         if (country.cost <= 0 || country.basic == 1)
         {
@@ -239,22 +237,22 @@ public static class Game
         var rewards = CountryCodesExtension.GetReward(country.CountryCode);
         return PurchasesContainer.IsPurchased(rewards.GetStoreId())
             ? CountryIAPState.Bought
-            : CountryIAPState.ReadyToBuy;
+            : CountryIAPState.NeedPurchase;
     }
 
     public static CountryReadyState GetCountryReadyState(int countrId)
     {
-        // When BundleTask.Check returns true, the country is reported as NoReady.
-        var state = BundleTask.Check(GetCountryById(countrId)) ? CountryReadyState.NoReady : CountryReadyState.Ready;
+        // When BundleTask.Check returns true, the country is reported as NeedDownload.
+        var state = BundleTask.Check(GetCountryById(countrId)) ? CountryReadyState.NeedDownload : CountryReadyState.Ready;
         return state;
     }
 
     public static CountryLockableState GetCountryLockableState(int countrId)
     {
         var country = DataSet.GetCountryById(countrId);
-        // Only a free, non-basic country is NoLockable. Paid countries and basic ones are
-        // Lockable.
-        return (country.cost <= 0 && country.basic != 1) ? CountryLockableState.NoLockable : CountryLockableState.Lockable;
+        // Only a free, non-basic country is Lock. Paid countries and basic ones are
+        // Unlock.
+        return (country.cost <= 0 && country.basic != 1) ? CountryLockableState.Lock : CountryLockableState.Unlock;
     }
 
     public static Recipe[] GetBasicRecipes(int countryId)
@@ -557,7 +555,7 @@ public static class Game
         // For each recipe, this takes the partner ingredient. The border is red if any partner is
         // already opened and green if none is.
         var hasOpenRecipe = source.Select(r => r.a != elementId ? r.a : r.b).Any(IsOpenedElement);
-        return hasOpenRecipe ? ElementBorderType.DotdedRed : ElementBorderType.DotdedGreen;
+        return hasOpenRecipe ? ElementBorderType.DashedRed : ElementBorderType.DashedGreen;
     }
     
     public static bool IsTutorialCompleted()

@@ -1,5 +1,5 @@
 /// <summary>
-/// Action that shows an in-game notification.
+/// Notification actions; Ready tells that the app has started.
 /// </summary>
 public class NotifyActions
 {
@@ -7,5 +7,9 @@ public class NotifyActions
     public struct Show:IAction
     {
         public NotifyItem NotifyItem;
+    }
+
+    public struct Ready : IAction
+    {
     }
 }

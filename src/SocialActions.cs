@@ -37,4 +37,10 @@ public class SocialActions
     {
         public Achievement Achievement;
     }
+    public struct ShowAchievements : IAction
+    {
+    }
+    public struct ShowLeaderboard : IAction
+    {
+    }
 }

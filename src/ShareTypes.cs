@@ -1,0 +1,8 @@
+/// <summary>
+/// What a post shares.
+/// </summary>
+public enum ShareTypes
+{
+    Element,
+    Achievement
+}

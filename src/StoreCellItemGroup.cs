@@ -1,0 +1,8 @@
+/// <summary>
+/// A titled section of the store.
+/// </summary>
+public class StoreCellItemGroup
+{
+    public string Title;
+    public StoreCellItem[] Items;
+}

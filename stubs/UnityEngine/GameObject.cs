@@ -95,6 +95,14 @@ namespace UnityEngine
             return list.ToArray();
         }
 
+        /// <summary>The component on the object or its nearest parent that has one.</summary>
+        public T GetComponentInParent<T>()
+        {
+            for (var t = transform; t != null; t = t.parent)
+                if (t.GetComponent(typeof(T)) is Component c) return (T)(object)c;
+            return default(T);
+        }
+
         static void Collect<T>(GameObject go, bool includeInactive, List<T> list)
         {
             if (!includeInactive && !go.activeInHierarchy && !go.isAsset) return;

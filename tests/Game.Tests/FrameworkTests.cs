@@ -1,0 +1,205 @@
+#pragma warning disable CS0649 // fields the stand-in wires
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Prinovio;
+using ru.cyvomex.tanks.utils;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+/// <summary>The screen framework as the screens use it: navigation, dialogs, texts in the current language, tables.</summary>
+public class FrameworkTests
+{
+    static readonly List<string> log = new List<string>();
+
+    class Screen : ScreenController
+    {
+        public override IEnumerator DidLoad(object options)
+        {
+            log.Add(name + " DidLoad");
+            AddChild<Text>();
+            return base.DidLoad(options);
+        }
+
+        public override void DidMove(IUiController toParentViewController) { log.Add(name + " DidMove"); }
+        public override void WillAppear() { log.Add(name + " WillAppear"); base.WillAppear(); }
+        public override void DidAppear() { log.Add(name + " DidAppear"); }
+        public override void WillDisappear() { log.Add(name + " WillDisappear"); }
+        public override void DidDisappear() { log.Add(name + " DidDisappear"); base.DidDisappear(); }
+    }
+
+    class Alert : DialogController
+    {
+        public override IEnumerator DidLoad(object options)
+        {
+            IsDimmingClosed = (bool)options;
+            return base.DidLoad(options);
+        }
+    }
+
+    class Navigation : IState
+    {
+        public NavigationController Controller;
+    }
+
+    /// <summary>What NavigationReducer does with Dismiss above the root.</summary>
+    class PopOnDismiss : IReducer<Navigation>
+    {
+        public void Handle(IAction action, IStore store, Navigation state)
+        {
+            if (action is NavigationActions.Dismiss)
+                Jobs.Main.StartCoroutineSequence(state.Controller.PopScreenController(((NavigationActions.Dismiss)action).Animate));
+        }
+    }
+
+    /// <summary>As Factory makes a controller: added to a copy of its layout, then woken with its options.</summary>
+    static T Create<T>(string name, object options = null) where T : ScreenController
+    {
+        var controller = new GameObject(name).AddComponent<T>();
+        controller.WakeUp(options);
+        return controller;
+    }
+
+    /// <summary>The window on a 1080x1920 canvas, presenting the navigation layer with its root screen.</summary>
+    static NavigationController Layers(ScreenController root)
+    {
+        var canvas = new GameObject("Canvas") { tag = Tags.RootCanvas };
+        canvas.GetComponent<RectTransform>().sizeDelta = new Vector2(1080, 1920);
+        var window = Create<Window>("Window");
+        window.MakeKeyAndVisible(canvas.AddComponent<Canvas>(), canvas.transform);
+        var navigation = Create<NavigationController>("Navigation");
+        Jobs.Init();
+        Jobs.Main.StartCoroutineSequence(window.Present(navigation), navigation.PushScreenController(root, animate: true));
+        PlayerLoop.Frames(1);
+        return navigation;
+    }
+
+    static void Close(NavigationController navigation)
+    {
+        Object.Destroy(navigation.Window.Canvas.gameObject);
+        PlayerLoop.Frames(1);
+    }
+
+    [Fact]
+    public void PushingAndPoppingRunTheLifecycleAndDestroyThePoppedScreen()
+    {
+        log.Clear();
+        var main = Create<Screen>("Main");
+        var navigation = Layers(main);
+        var next = Create<Screen>("Next");
+        Jobs.Main.StartCoroutine(navigation.PushScreenController(next, animate: true));
+        PlayerLoop.Frames(5);
+        Assert.DoesNotContain("Next DidAppear", log);
+        PlayerLoop.Frames(30);
+        Assert.Equal(new[]
+        {
+            "Main DidLoad", "Main DidMove", "Main WillAppear", "Main DidAppear", "Next DidLoad",
+            "Next DidMove", "Main WillDisappear", "Next WillAppear", "Main DidDisappear", "Next DidAppear"
+        }, log);
+        Assert.Equal(new IUiController[] { main, next }, navigation.Stack);
+        Assert.False(main.Outlets.Wrapper.gameObject.activeInHierarchy);
+
+        log.Clear();
+        Jobs.Main.StartCoroutine(navigation.PopScreenController(true));
+        PlayerLoop.Frames(30);
+        Assert.Equal(new[] { "Next WillDisappear", "Main WillAppear", "Next DidDisappear", "Main DidAppear" }, log);
+        Assert.True(next == null);
+        Assert.True(navigation.IsTopLevel);
+        Assert.True(main.Outlets.Wrapper.gameObject.activeInHierarchy);
+        Close(navigation);
+    }
+
+    [Fact]
+    public void ADialogKeepsTheScreenBeneathAndClosesOnADimmingTapOnlyWhenAsked()
+    {
+        log.Clear();
+        var main = Create<Screen>("Main");
+        var navigation = Layers(main);
+        Flux.StoreCreator(new Navigation { Controller = navigation }, new IReducer<Navigation>[] { new PopOnDismiss() }, new IMiddleware[0]);
+        var alert = Create<Alert>("Alert", false);
+        Jobs.Main.StartCoroutine(navigation.PushScreenController(alert));
+        PlayerLoop.Frames(30);
+        log.Clear();
+        PlayerLoop.Command("click Alert/Dimming");
+        Assert.False(alert == null);
+
+        alert.IsDimmingClosed = true;
+        PlayerLoop.Command("click Alert/Dimming");
+        Assert.True(alert == null);
+        Assert.Empty(log);
+        Assert.True(main.Outlets.Wrapper.gameObject.activeInHierarchy);
+        Assert.Equal(new IUiController[] { main }, navigation.Stack);
+        Close(navigation);
+    }
+
+    [Fact]
+    public void AKeyShowsTheLanguageFilesTextAndFollowsALanguageChange()
+    {
+        Environment.SetEnvironmentVariable(Application.DataPathVariable, SceneRun.FreshFolder());
+        try
+        {
+            UtilLocale.Init();
+            UtilLocale.Instance.SetLocale("en");
+            var title = new GameObject("Title").AddComponent<Text>();
+            title.SetText("@screen.help.title");
+            var count = new GameObject("Count").AddComponent<Text>();
+            count.SetFormat("{0}/{1}", 12, 40);
+            Assert.Equal(("Rules", "12/40"), (title.text, count.text));
+
+            UtilLocale.Instance.SetLocale("ru");
+            Assert.Equal(("Правила", "12/40"), (title.text, count.text));
+            Assert.Equal("Откройте 5 элементов, чтобы получить США бесплатно.", "@nations.need.elements".Localized(5, "США"));
+            Object.Destroy(title.gameObject);
+            Object.Destroy(count.gameObject);
+        }
+        finally
+        {
+            UtilLocale.Instance.SetLocale("en");
+            Environment.SetEnvironmentVariable(Application.DataPathVariable, null);
+        }
+    }
+
+    class Rows : TableView, ITableViewDataSource, ITableViewDelegate
+    {
+        public TableViewCell ReusableCell;
+        public IndexPath? Selected;
+
+        protected override void Awake()
+        {
+            base.Awake();
+            DataSource = this;
+            Delegate = this;
+        }
+
+        public int GetNumberOfSections(TableView tableView) { return 2; }
+        public int GetNumberOfRowsForTableView(TableView tableView, int section) { return section == 0 ? 1 : 5; }
+        public float GetHeightForRowInTableView(TableView tableView, IndexPath indexPath) { return 100; }
+
+        public TableViewCell GetCellForRowInTableView(TableView tableView, IndexPath indexPath)
+        {
+            return tableView.GetReusableCell(ReusableCell.ReuseIdentifier) ?? Instantiate(ReusableCell);
+        }
+
+        public void DidSelectRowAt(TableView tableView, IndexPath indexPath) { Selected = indexPath; }
+    }
+
+    [Fact]
+    public void ATableShowsTheRowsInViewReusesCellsAndReportsTheTappedRow()
+    {
+        var table = new GameObject("Rows").AddComponent<Rows>();
+        table.GetComponent<RectTransform>().sizeDelta = new Vector2(1080, 250);
+        PlayerLoop.Frames(1);
+        Assert.Equal(new[] { true, true, true, false }, new[] { 0, 1, 2, 3 }.Select(row => table.GetCellAtRow(row) != null));
+
+        PlayerLoop.Command("click Rows/Content/Row1");
+        Assert.Equal(new IndexPath(1, 0), table.Selected);
+
+        table.ScrollY = 200;
+        Assert.Equal(new[] { false, false, true, true, true }, new[] { 0, 1, 2, 3, 4 }.Select(row => table.GetCellAtRow(row) != null));
+        Assert.Equal(3, table.GetComponentsInChildren<TableViewCell>(true).Length - 1);
+        Object.Destroy(table.gameObject);
+    }
+}

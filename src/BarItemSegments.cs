@@ -45,6 +45,7 @@ public class BarItemSegments : BarItem
 		foreach (SegmentControl segment in this.Segments)
 		{
             var item = Instantiate(ReusableSegment);
+            item.name = segment.KeyCode;
 			
 			// Throws if two segments share a KeyCode, partway through building, with the earlier
 			// items already added.

@@ -36,7 +36,7 @@ public class BarItem : MonoBehaviour {
         var path = itemType.GetPathPrefab();
         var prefab = LoadPrefab.Instance.LoadGameObject(path);
         var instance = Instantiate(prefab);
-        instance.name = "BarItem";
+        instance.name = itemType.ToString();
 
         var typeContent = itemType.GetTypeContent();
         switch (typeContent) {

@@ -2,7 +2,6 @@
 // reuse. The pools are listed in Resources/PoolConfig.json, e.g.
 // [{"Id": 3, "Prefab": "Prefabs/Components/NotifyCell/NotifyCell", "Components": ["NotifyCell", "LayoutElement"]}];
 // prefabs are blank placeholders here, so "Components" names the components the prefab carries.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
@@ -61,7 +60,7 @@ namespace UnityNightPool
             instance.name = pool.Prefab.Split('/').Last();
             foreach (var name in pool.Components)
             {
-                var type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetTypes().FirstOrDefault(t => t.Name == name)).First(t => t != null);
+                var type = PlayerLoop.FindType(name);
                 if (instance.GetComponent(type) == null)
                 {
                     instance.AddComponent(type);

@@ -26,7 +26,7 @@ public class LoadingScreenController : FluxScreenController {
   public override IEnumerator DidChangeState(AppState state) {
     Country country = Game.GetCountryByCode(CountryCodes.Ussr);
 
-    if (Game.GetCountryReadyState(country.id) == CountryState.Ready) {
+    if (Game.GetCountryReadyState(country.id) == CountryReadyState.Ready) {
       yield return new UnityEngine.WaitForSeconds(1f);
       Jobs.Main.StartCoroutine(ReadyGame());
     }

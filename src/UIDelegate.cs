@@ -1,9 +1,7 @@
 using ru.cyvomex.tanks.utils;
 using DG.Tweening;
 using UnityEngine;
-using Flux;
-
-using LocaleStrings = TextConst;
+using static Flux;
 
 
 public class UIDelegate : MonoBehaviour

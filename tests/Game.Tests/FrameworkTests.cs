@@ -31,15 +31,6 @@ public class FrameworkTests
         public override void DidDisappear() { log.Add(name + " DidDisappear"); base.DidDisappear(); }
     }
 
-    class Alert : DialogController
-    {
-        public override IEnumerator DidLoad(object options)
-        {
-            IsDimmingClosed = (bool)options;
-            return base.DidLoad(options);
-        }
-    }
-
     class Navigation : IState
     {
         public NavigationController Controller;
@@ -63,9 +54,11 @@ public class FrameworkTests
         return controller;
     }
 
-    /// <summary>The window on a 1080x1920 canvas, presenting the navigation layer with its root screen.</summary>
+    /// <summary>The window on a 1080x1920 canvas, presenting the navigation layer with its root screen; the game's data and sounds loaded.</summary>
     static NavigationController Layers(ScreenController root)
     {
+        Game.Init();
+        if (GameObject.Find("AudioFxSound") == null) new GameObject("AudioFxSound").AddComponent<AudioFxSound>();
         var canvas = new GameObject("Canvas") { tag = Tags.RootCanvas };
         canvas.GetComponent<RectTransform>().sizeDelta = new Vector2(1080, 1920);
         var window = Create<Window>("Window");
@@ -113,20 +106,28 @@ public class FrameworkTests
     }
 
     [Fact]
-    public void ADialogKeepsTheScreenBeneathAndClosesOnADimmingTapOnlyWhenAsked()
+    public void ADialogKeepsTheScreenBeneathAndClosesOnADimmingTapOnlyWhenAllowed()
     {
         log.Clear();
         var main = Create<Screen>("Main");
         var navigation = Layers(main);
         Flux.StoreCreator(new Navigation { Controller = navigation }, new IReducer<Navigation>[] { new PopOnDismiss() }, new IMiddleware[0]);
-        var alert = Create<Alert>("Alert", false);
-        Jobs.Main.StartCoroutine(navigation.PushScreenController(alert));
+        var answered = false;
+        var confirm = Create<ConfirmMessageDialogController>("Confirm", new ConfirmMessageDialogController.Options
+        {
+            Message = "@dialog.confirm.quit", ShowCancel = true, AnswerYes = () => answered = true
+        });
+        Jobs.Main.StartCoroutine(navigation.PushScreenController(confirm));
         PlayerLoop.Frames(30);
         log.Clear();
-        PlayerLoop.Command("click Alert/Dimming");
-        Assert.False(alert == null);
+        PlayerLoop.Command("click Confirm/Dimming");
+        PlayerLoop.Command("click Confirm/Wrapper/ButtonToolbar/GreyButton");
+        Assert.Equal((false, true), (confirm == null, answered));
+        PlayerLoop.Command("click Confirm/Wrapper/ButtonToolbar/GreenButton");
+        Assert.True(confirm == null);
 
-        alert.IsDimmingClosed = true;
+        var alert = Create<AlertMessageDialogController>("Alert", new AlertMessageDialogController.Options { Message = "@dialog.ads.failed" });
+        Jobs.Main.StartCoroutine(navigation.PushScreenController(alert));
         PlayerLoop.Command("click Alert/Dimming");
         Assert.True(alert == null);
         Assert.Empty(log);

@@ -47,7 +47,7 @@ public class AudioFxSound : MonoBehaviour
             var request = Resources.LoadAsync<AudioClip>(Documents.SoundsUrl(clipId));
             yield return request;
             audioClip = (AudioClip)request.asset;
-            _hashClip.Add(clipId, audioClip);
+            _hashClip[clipId] = audioClip;
         }
 
         if (audioClip == null) yield break;

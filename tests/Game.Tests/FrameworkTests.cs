@@ -57,6 +57,7 @@ public class FrameworkTests
     /// <summary>The window on a 1080x1920 canvas, presenting the navigation layer with its root screen; the game's data and sounds loaded.</summary>
     static NavigationController Layers(ScreenController root)
     {
+        UtilLocale.Init();
         Game.Init();
         if (GameObject.Find("AudioFxSound") == null) new GameObject("AudioFxSound").AddComponent<AudioFxSound>();
         var canvas = new GameObject("Canvas") { tag = Tags.RootCanvas };
@@ -163,44 +164,36 @@ public class FrameworkTests
         }
     }
 
-    class Rows : TableView, ITableViewDataSource, ITableViewDelegate
+    /// <summary>As the Achievements screen lists the achievements.</summary>
+    class Achievements : ScreenController
     {
-        public TableViewCell ReusableCell;
-        public IndexPath? Selected;
+        public Achievement Selected;
 
-        protected override void Awake()
+        public override IEnumerator DidLoad(object options)
         {
-            base.Awake();
-            DataSource = this;
-            Delegate = this;
+            AddChild<AchievementsTable>().SetOnSelected(achievement => Selected = achievement);
+            return base.DidLoad(options);
         }
-
-        public int GetNumberOfSections(TableView tableView) { return 2; }
-        public int GetNumberOfRowsForTableView(TableView tableView, int section) { return section == 0 ? 1 : 5; }
-        public float GetHeightForRowInTableView(TableView tableView, IndexPath indexPath) { return 100; }
-
-        public TableViewCell GetCellForRowInTableView(TableView tableView, IndexPath indexPath)
-        {
-            return tableView.GetReusableCell(ReusableCell.ReuseIdentifier) ?? Instantiate(ReusableCell);
-        }
-
-        public void DidSelectRowAt(TableView tableView, IndexPath indexPath) { Selected = indexPath; }
     }
 
     [Fact]
     public void ATableShowsTheRowsInViewReusesCellsAndReportsTheTappedRow()
     {
-        var table = new GameObject("Rows").AddComponent<Rows>();
-        table.GetComponent<RectTransform>().sizeDelta = new Vector2(1080, 250);
-        PlayerLoop.Frames(1);
-        Assert.Equal(new[] { true, true, true, false }, new[] { 0, 1, 2, 3 }.Select(row => table.GetCellAtRow(row) != null));
+        var screen = Create<Achievements>("Achievements");
+        var navigation = Layers(screen);
+        var table = screen.GetChild<AchievementsTable>();
+        table.GetComponent<RectTransform>().sizeDelta = new Vector2(0, -1500);
+        table.ReloadData();
+        // A header row (44 high), the 4 achievements (113 each), a footer row (94); 420 in view.
+        Assert.Equal(new[] { true, true, true, true, true, false }, Enumerable.Range(0, 6).Select(row => table.GetCellAtRow(row) != null));
+        Assert.Equal("@screen.achievement.title".Localized() + " 0/4", ((AchievementCellHeader)table.GetCellAtRow(0)).Text.text);
 
-        PlayerLoop.Command("click Rows/Content/Row1");
-        Assert.Equal(new IndexPath(1, 0), table.Selected);
+        table.ScrollY = 1000;
+        Assert.Equal(new[] { false, false, true, true, true, true }, Enumerable.Range(0, 6).Select(row => table.GetCellAtRow(row) != null));
+        Assert.Equal(4, table.GetComponentsInChildren<AchievementCell>(true).Length - 1);
 
-        table.ScrollY = 200;
-        Assert.Equal(new[] { false, false, true, true, true }, new[] { 0, 1, 2, 3, 4 }.Select(row => table.GetCellAtRow(row) != null));
-        Assert.Equal(3, table.GetComponentsInChildren<TableViewCell>(true).Length - 1);
-        Object.Destroy(table.gameObject);
+        PlayerLoop.Command("click Achievements/Wrapper/Body/AchievementsTable/Content/Row3");
+        Assert.Equal(4, screen.Selected.id);
+        Close(navigation);
     }
 }

@@ -54,9 +54,11 @@ public class FrameworkTests
         return controller;
     }
 
-    /// <summary>The window on a 1080x1920 canvas, presenting the navigation layer with its root screen; the game's data and sounds loaded.</summary>
+    /// <summary>The window on a 1080x1920 canvas, presenting the navigation layer with its root screen; the game's data,
+    /// language and sounds loaded, saves in a fresh folder.</summary>
     static NavigationController Layers(ScreenController root)
     {
+        Environment.SetEnvironmentVariable(Application.DataPathVariable, SceneRun.FreshFolder());
         UtilLocale.Init();
         Game.Init();
         if (GameObject.Find("AudioFxSound") == null) new GameObject("AudioFxSound").AddComponent<AudioFxSound>();

@@ -24,6 +24,8 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 
+        public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
+
     }
 
     public class Behaviour : Component

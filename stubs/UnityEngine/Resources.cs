@@ -1,9 +1,11 @@
-// Stand-in for UnityEngine.Resources and the assets it gives: blank placeholder prefabs and art named after the path's last part;
+// Stand-in for UnityEngine.Resources and the assets it gives: blank placeholder prefabs (with the children and
+// components Resources/Prefabs.json names) and art named after the path's last part;
 // TextAsset reads Resources/<path>.json|.txt|.bytes under the program's folder.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using Newtonsoft.Json;
 
 namespace UnityEngine
 {
@@ -26,7 +28,7 @@ namespace UnityEngine
                 var bytes = TextAsset.Read(path);
                 asset = bytes == null ? null : new TextAsset { name = name, bytes = bytes };
             }
-            else if (type == typeof(GameObject) || type == typeof(Object)) asset = new GameObject(name, true);
+            else if (type == typeof(GameObject) || type == typeof(Object)) asset = Blank(path, name);
             else if (typeof(Component).IsAssignableFrom(type)) asset = Load<GameObject>(path).AddComponent(type);
             else
             {
@@ -34,6 +36,27 @@ namespace UnityEngine
                 asset.name = name;
             }
             return loaded[key] = asset;
+        }
+
+        /// <summary>A blank prefab, with the children and components Resources/Prefabs.json names for its path ("" is the prefab
+        /// itself), as a model carries its Animation or a panel its controls.</summary>
+        static GameObject Blank(string path, string name)
+        {
+            var prefab = new GameObject(name, true);
+            var list = TextAsset.Read("Prefabs");
+            var all = list == null ? null : JsonConvert.DeserializeObject<Dictionary<string, Dictionary<string, string[]>>>(Encoding.UTF8.GetString(list));
+            if (all != null && all.TryGetValue(path, out var parts))
+                foreach (var part in parts)
+                {
+                    var go = prefab;
+                    if (part.Key != "")
+                    {
+                        go = new GameObject(part.Key, true);
+                        go.transform.SetParent(prefab.transform, false);
+                    }
+                    foreach (var type in part.Value) go.AddComponent(PlayerLoop.FindType(type));
+                }
+            return prefab;
         }
 
         /// <summary>Nothing is stored on disk for art, so a folder holds no sprites.</summary>

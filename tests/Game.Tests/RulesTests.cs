@@ -200,7 +200,42 @@ public class RulesTests
         Assert.Equal(new[] {0, 0, 0}, Balances());
         Assert.False(V1.Data.HasSaveData());
     }
+
+    [Fact]
+    public void PurchasesAndAdsAnswerUnpaidUnlessATestPays()
+    {
+        Start();
+        var answers = new List<string>();
+        ApplicationProcessPayment paid = (provider, id) => answers.Add("paid " + provider + " " + id);
+        ApplicationProcessPaymentFailed failed = (provider, id, reason, message) => answers.Add("failed " + provider + " " + id);
+        AppDelegate.OnApplicationProcessPayment += paid;
+        AppDelegate.OnApplicationProcessPaymentFailed += failed;
+        try
+        {
+            Game.IapManager.InitiatePurchase("tip.group.pack");
+            UnityEngine.Purchasing.StandInStore.PayNext("nation.germany.unlock");
+            Game.IapManager.InitiatePurchase("nation.germany.unlock");
+            Assert.False(Game.AdsManager.InitiateVideo("tip.group.item"));
+            AppodealAds.Unity.Api.Appodeal.StandInLoad(AppodealAds.Unity.Api.Appodeal.REWARDED_VIDEO);
+            Assert.True(Game.AdsManager.InitiateVideo("tip.element.item"));
+            Assert.Empty(answers);
+            PlayerLoop.Frames(1);
+            Assert.Equal(new[]
+            {
+                "failed Ads tip.group.item", "paid Ads tip.element.item", "failed Store tip.group.pack", "paid Store nation.germany.unlock"
+            }, answers);
+        }
+        finally
+        {
+            AppDelegate.OnApplicationProcessPayment -= paid;
+            AppDelegate.OnApplicationProcessPaymentFailed -= failed;
+        }
+    }
 }
+
+/// <summary>
+/// The store the game's actions go through.
+/// </summary>
 public class FluxTests
 {
     class Recorder : IMiddleware, IReducer<IState>

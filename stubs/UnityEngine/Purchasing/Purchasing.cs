@@ -1,6 +1,9 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing): a store with no app store behind it. It knows
 // the products it was built with and has no prices for them; every purchase answers unpaid
-// (OnPurchaseFailed with PaymentDeclined), unless a test has called StandInStore.PayNext for it.
+// (OnPurchaseFailed with PaymentDeclined), unless a test has called StandInStore.PayNext for it. As a real store
+// does, it answers later: on the next frame.
+using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -137,6 +140,12 @@ namespace UnityEngine.Purchasing
         {
         }
 
+        private class Answers : MonoBehaviour
+        {
+        }
+
+        private static Answers _answers;
+
         private static readonly List<string> Paying = new List<string>();
         private readonly IStoreListener _listener;
 
@@ -157,6 +166,18 @@ namespace UnityEngine.Purchasing
         }
 
         public void InitiatePurchase(string productId)
+        {
+            if (_answers == null) _answers = new GameObject("Store").AddComponent<Answers>();
+            _answers.StartCoroutine(AnswerNextFrame(() => Answer(productId)));
+        }
+
+        private static IEnumerator AnswerNextFrame(Action answer)
+        {
+            yield return null;
+            answer();
+        }
+
+        private void Answer(string productId)
         {
             var product = products.WithID(productId);
             if (product == null)

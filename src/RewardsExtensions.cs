@@ -38,10 +38,21 @@ public static class RewardsExtensions
     }
 
     /// <summary>
-    /// Key of the question the purchase dialog asks.
+    /// Key of the question the purchase dialog asks: watch an ad, or buy.
     /// </summary>
     public static string GetConfirm(this Rewards reward)
     {
-        return string.Format("@dialog.confirm.{0}", reward.GetStoreId());
+        switch (reward)
+        {
+            case Rewards.AdsTipGroup:
+            case Rewards.AdsTipElement:
+            case Rewards.AdsTipCombination:
+            case Rewards.AdsBorderDuplicate:
+            case Rewards.AdsBorderNoReaction:
+            case Rewards.AdsBorderFinalElements:
+                return "@dialog.confirm.ads";
+            default:
+                return "@dialog.confirm.buy";
+        }
     }
 }

@@ -1,18 +1,15 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
 public static class CollectionExtensions
 {
-    private static readonly Random Random = new Random();
-
     /// <summary>
     /// One item chosen at random; an empty sequence throws.
     /// </summary>
     public static T PickRandom<T>(this IEnumerable<T> source)
     {
         var list = source.ToList();
-        return list[Random.Next(list.Count)];
+        return list[UnityEngine.Random.Range(0, list.Count)];
     }
 
     /// <summary>

@@ -28,7 +28,7 @@ public class GCController : MonoBehaviour
 	/// <summary>
 	/// Maps numeric achievement ids to platform ids; unknown ids give an empty string.
 	/// </summary>
-	private static string GetGameCenterId(int achievementId)
+	public static string GetGameCenterId(int achievementId)
 	{
 		switch (achievementId) {
 		case 1:

@@ -57,23 +57,38 @@ namespace UnityEngine
                         yield return f;
         }
 
-        /// <summary>Each serialized field still null of type GameObject, Transform or a component gets a new child named after the field.</summary>
-        internal static void Wire(Component c)
+        /// <summary>Each serialized field still null of type GameObject, Transform or a component gets a new child named after the field;
+        /// one of a [Serializable] class of the game's gets an instance, as Unity's serializer makes, its fields wired under a child so named.</summary>
+        internal static void Wire(Component c) { Wire(c, c.transform); }
+
+        static void Wire(object owner, Transform at)
         {
-            chain.Add(c.GetType());
+            chain.Add(owner.GetType());
             try
             {
-                foreach (var f in SerializedFields(c.GetType()))
+                foreach (var f in SerializedFields(owner.GetType()))
                 {
                     var type = f.FieldType;
-                    if (f.IsDefined(typeof(HideInInspector), false) || f.GetValue(c) != null) continue;
-                    if (type != typeof(GameObject) && !(typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !chain.Contains(type))) continue;
-                    var child = new GameObject(f.Name, c.gameObject.isAsset);
-                    child.transform.SetParent(c.transform, false);
-                    f.SetValue(c, type == typeof(GameObject) ? child : (object)child.AddComponent(type));
+                    if (f.IsDefined(typeof(HideInInspector), false) || f.GetValue(owner) != null || chain.Contains(type)) continue;
+                    var plain = Plain(type) && type.GetConstructor(Type.EmptyTypes) != null;
+                    if (type != typeof(GameObject) && !plain && !(typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)) continue;
+                    var child = new GameObject(f.Name, at.gameObject.isAsset);
+                    child.transform.SetParent(at, false);
+                    if (plain)
+                    {
+                        var value = Activator.CreateInstance(type);
+                        f.SetValue(owner, value);
+                        Wire(value, child.transform);
+                    }
+                    else f.SetValue(owner, type == typeof(GameObject) ? child : (object)child.AddComponent(type));
                 }
             }
             finally { chain.RemoveAt(chain.Count - 1); }
+        }
+
+        static bool Plain(Type type)
+        {
+            return type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && type.Assembly != typeof(object).Assembly && !typeof(Object).IsAssignableFrom(type);
         }
 
         /// <summary>Instantiate's copy of the serialized fields, and of the stand-in's own components' values (not their events or
@@ -107,6 +122,12 @@ namespace UnityEngine
             {
                 var copy = (System.Collections.IList)Activator.CreateInstance(value.GetType());
                 foreach (var item in l) copy.Add(Remap(item, map));
+                return copy;
+            }
+            if (value != null && Plain(value.GetType()))
+            {
+                var copy = Activator.CreateInstance(value.GetType());
+                foreach (var f in SerializedFields(value.GetType())) f.SetValue(copy, Remap(f.GetValue(value), map));
                 return copy;
             }
             return value;

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Hextension;
 /// <summary>
 /// Holds the per-side board state: the geometry set, the element and group storages, and the
 /// current selection.
@@ -92,6 +91,9 @@ public class GameBoxSettings
 			Combination = new GeometryCombination(side)
 		};
 	}
+
+	public interface IElementPresenter : GameBoxStorage<ComponentElement, Transform>.IGameBoxStorageDelegate{}
+	public interface IGroupPresenter : GameBoxStorage<GroupOfElements, Transform>.IGameBoxStorageDelegate{}
 
 	public class ElementsStorageType : GameBoxStorage<ComponentElement, Transform>{}
 	public class GroupsStorageType : GameBoxStorage<GroupOfElements, Transform>{}

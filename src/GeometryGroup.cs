@@ -1,5 +1,4 @@
 using System;
-using Hextension.Linq;
 using UnityEngine;
 using System.Linq;
 

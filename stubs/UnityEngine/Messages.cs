@@ -58,7 +58,8 @@ namespace UnityEngine
         }
 
         /// <summary>Each serialized field still null of type GameObject, Transform or a component gets a new child named after the field;
-        /// one of a [Serializable] class of the game's gets an instance, as Unity's serializer makes, its fields wired under a child so named.</summary>
+        /// one of a [Serializable] class of the game's gets an instance, as Unity's serializer makes, its fields wired under a child so named.
+        /// The child, or an empty list field, gets the parts Resources/Prefabs.json names for "Type.Field".</summary>
         internal static void Wire(Component c) { Wire(c, c.transform); }
 
         static void Wire(object owner, Transform at)
@@ -69,6 +70,12 @@ namespace UnityEngine
                 foreach (var f in SerializedFields(owner.GetType()))
                 {
                     var type = f.FieldType;
+                    var parts = Resources.Parts(owner.GetType().Name + "." + f.Name);
+                    if (parts != null && f.GetValue(owner) is System.Collections.IList list && list.Count == 0 && type.IsGenericType)
+                    {
+                        foreach (var entry in Resources.AddParts(at.gameObject, parts)) list.Add(entry.GetComponent(type.GetGenericArguments()[0]));
+                        continue;
+                    }
                     if (f.IsDefined(typeof(HideInInspector), false) || f.GetValue(owner) != null || chain.Contains(type)) continue;
                     var plain = Plain(type) && type.GetConstructor(Type.EmptyTypes) != null;
                     if (type != typeof(GameObject) && !plain && !(typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)) continue;
@@ -81,6 +88,7 @@ namespace UnityEngine
                         Wire(value, child.transform);
                     }
                     else f.SetValue(owner, type == typeof(GameObject) ? child : (object)child.AddComponent(type));
+                    if (parts != null) Resources.AddParts(child, parts);
                 }
             }
             finally { chain.RemoveAt(chain.Count - 1); }

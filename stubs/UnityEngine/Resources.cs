@@ -38,24 +38,44 @@ namespace UnityEngine
             return loaded[key] = asset;
         }
 
-        /// <summary>A blank prefab, with the children and components Resources/Prefabs.json names for its path ("" is the prefab
-        /// itself), as a model carries its Animation or a panel its controls.</summary>
+        static Dictionary<string, Dictionary<string, string[]>> prefabs;
+
+        /// <summary>What Resources/Prefabs.json says a prefab (by its path) or a wired field ("Type.Field") holds: the names of its
+        /// children, "" for the object itself, each with the components it carries; for a list field, its entries.</summary>
+        internal static Dictionary<string, string[]> Parts(string key)
+        {
+            if (prefabs == null)
+            {
+                var list = TextAsset.Read("Prefabs");
+                prefabs = list == null ? new Dictionary<string, Dictionary<string, string[]>>()
+                    : JsonConvert.DeserializeObject<Dictionary<string, Dictionary<string, string[]>>>(Encoding.UTF8.GetString(list));
+            }
+            return prefabs.TryGetValue(key, out var parts) ? parts : null;
+        }
+
+        /// <summary>Adds the parts to the object: each a child so named (or the object itself) carrying its components.</summary>
+        internal static IEnumerable<GameObject> AddParts(GameObject go, Dictionary<string, string[]> parts)
+        {
+            var added = new List<GameObject>();
+            foreach (var part in parts)
+            {
+                var target = go;
+                if (part.Key != "")
+                {
+                    target = new GameObject(part.Key, go.isAsset);
+                    target.transform.SetParent(go.transform, false);
+                }
+                foreach (var type in part.Value) target.AddComponent(PlayerLoop.FindType(type));
+                added.Add(target);
+            }
+            return added;
+        }
+
         static GameObject Blank(string path, string name)
         {
             var prefab = new GameObject(name, true);
-            var list = TextAsset.Read("Prefabs");
-            var all = list == null ? null : JsonConvert.DeserializeObject<Dictionary<string, Dictionary<string, string[]>>>(Encoding.UTF8.GetString(list));
-            if (all != null && all.TryGetValue(path, out var parts))
-                foreach (var part in parts)
-                {
-                    var go = prefab;
-                    if (part.Key != "")
-                    {
-                        go = new GameObject(part.Key, true);
-                        go.transform.SetParent(prefab.transform, false);
-                    }
-                    foreach (var type in part.Value) go.AddComponent(PlayerLoop.FindType(type));
-                }
+            var parts = Parts(path);
+            if (parts != null) AddParts(prefab, parts);
             return prefab;
         }
 

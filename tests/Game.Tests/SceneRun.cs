@@ -44,6 +44,35 @@ public static class SceneRun
         }
     }
 
+    /// <summary>
+    /// A first start (English, consent accepted) played through the whole tutorial, then quit.
+    /// </summary>
+    public const string Tutorial = "click GreenButton\nclick Welcome/Play\nclick Row0\nclick Row0\nclick Left/group_136\nclick Right/group_137\n"
+        + "click Left/element_182\nclick Right/element_192\nframes 200\nclick GreyButton\nclick Left/group_136\nclick Left/element_183 2\n"
+        + "click GreyButton\nclick Tips\nclick TipCombination/Use\nquit\n";
+
+    static string afterTutorial;
+
+    /// <summary>A fresh copy of the saves the Tutorial leaves (played once a test run), for a start past the tutorial.</summary>
+    public static string AfterTutorial()
+    {
+        if (afterTutorial == null)
+        {
+            var folder = FreshFolder();
+            Play(Tutorial, folder);
+            afterTutorial = folder;
+        }
+        var copy = FreshFolder();
+        foreach (var file in Directory.GetFiles(afterTutorial)) File.Copy(file, Path.Combine(copy, Path.GetFileName(file)));
+        return copy;
+    }
+
+    /// <summary>What a run printed, cut at each command: [0] is the start, [i] what the i-th command printed.</summary>
+    public static string[] Steps(string output)
+    {
+        return ("\n" + output).Split(new[] { "\n> " }, StringSplitOptions.None);
+    }
+
     public static string FreshFolder()
     {
         var folder = Path.Combine(Path.GetTempPath(), "scene-" + Guid.NewGuid().ToString("N"));

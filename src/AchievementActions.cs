@@ -5,6 +5,7 @@ using UnityEngine;
 /// </summary>
 public class AchievementActions
 {
+    [FluxAttributes.FluxTag(Tag = FluxAttributes.TagTypes.System)]
     public struct Unlock : IAction
     {
         public Achievement Achievement;

@@ -155,7 +155,7 @@ public class FrameworkTests
 
             UtilLocale.Instance.SetLocale("ru");
             Assert.Equal(("Правила", "12/40"), (title.text, count.text));
-            Assert.Equal("Откройте 5 элементов, чтобы получить США бесплатно.", "@nations.need.elements".Localized(5, "США"));
+            Assert.Equal("Открыто 5 из 75 элементов, нужных для бесплатного открытия.", "@nations.need.elements".Localized(5, 75));
             Object.Destroy(title.gameObject);
             Object.Destroy(count.gameObject);
         }

@@ -39,6 +39,7 @@ public class Alphabet : MonoBehaviour {
 
         foreach (var item in abc) {
             var cell = Instantiate(ReusableCell);
+            cell.name = item.ToString();
             cell.CharCode = item;
             // Symbols rejected by VerifyChar are still shown but are not interactable.
             cell.Interactable = VerifyChar(item);

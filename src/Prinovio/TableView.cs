@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SocialPlatforms;
 
 namespace Prinovio
@@ -9,9 +10,9 @@ namespace Prinovio
 	/// A vertical list of rows in sections that has cells only for the rows in view; ScrollY is how
 	/// far it is scrolled down. A cell that leaves the view is hidden and kept by its
 	/// ReuseIdentifier, where GetReusableCell finds it. Setting DataSource reloads the rows in the
-	/// next frame. A tapped cell is reported to Delegate.
+	/// next frame. A tapped cell is reported to Delegate; a drag scrolls.
 	/// </summary>
-	public class TableView : MonoBehaviour
+	public class TableView : MonoBehaviour, IDragHandler
 	{
 		private readonly List<IndexPath> _rows = new List<IndexPath>();
 		private readonly List<float> _tops = new List<float> { 0f };
@@ -133,6 +134,11 @@ namespace Prinovio
 				ReloadData();
 			}
 			return Mathf.Clamp(above ? _tops[row] : _tops[row + 1] - Height, 0f, Mathf.Max(0f, _tops.Last() - Height));
+		}
+
+		public void OnDrag(PointerEventData eventData)
+		{
+			ScrollY += eventData.delta.y;
 		}
 
 		internal void DidClick(TableViewCell cell)

@@ -15,7 +15,7 @@ public class RulesTests
     /// (a fresh one when null), as a new run of the program would. Game and the PlayerPrefs stand-in keep their state in statics
     /// for the whole test run, so Game's "initialized" flag and the PlayerPrefs read from the file are cleared first.
     /// </summary>
-    static void Start(string folder = null)
+    internal static void Start(string folder = null)
     {
         UseSaves(folder ?? SceneRun.FreshFolder());
         typeof(Game).GetField("_isInitilized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);

@@ -15,13 +15,14 @@ public static class SceneRun
     /// <summary>
     /// Feeds the player's commands (one a line) to a fresh run of the scene and returns what it printed.
     /// PlayerPrefs are kept in prefsFolder (a fresh temporary folder when null): pass the same folder again to start the game
-    /// again on its saves. lang is the system language the game sees (LANG).
+    /// again on its saves. lang is the system language the game sees (LANG). programFolder holds the program (the tests' own
+    /// folder when null).
     /// </summary>
-    public static string Play(string commands, string prefsFolder = null, string lang = "en_US.UTF-8")
+    public static string Play(string commands, string prefsFolder = null, string lang = "en_US.UTF-8", string programFolder = null)
     {
         var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet", "Scene.dll")
         {
-            WorkingDirectory = AppContext.BaseDirectory,
+            WorkingDirectory = programFolder ?? AppContext.BaseDirectory,
             RedirectStandardInput = true,
             RedirectStandardOutput = true,
             RedirectStandardError = true,

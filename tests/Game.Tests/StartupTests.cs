@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -15,6 +16,25 @@ public class StartupTests
         Assert.Contains("    NavigationController\n      MainScreenController\n", steps[1]);
         Assert.DoesNotContain("Loading", steps[1]);
         Assert.Equal(3, Regex.Matches(File.ReadAllText(Path.Combine(folder, "PlayerPrefs.json")), @"\\""Balance\\"":3,").Count);
+    }
+
+    [Fact]
+    public void AFailedDownloadOfTheUssrBundleOffersRetryOrExit()
+    {
+        var program = SceneRun.FreshFolder();
+        foreach (var file in Directory.GetFiles(AppContext.BaseDirectory, "*", SearchOption.AllDirectories))
+        {
+            var copy = Path.Combine(program, Path.GetRelativePath(AppContext.BaseDirectory, file));
+            Directory.CreateDirectory(Path.GetDirectoryName(copy));
+            File.Copy(file, copy);
+        }
+        File.Delete(Path.Combine(program, "Resources", "Bundles", "ussr"));
+        var steps = SceneRun.Steps(SceneRun.Play("show\nclick GreyButton\nshow\nclick GreenButton\nshow\n", null, "ru_RU.UTF-8", program));
+        Assert.Matches("LoadingScreenController\n(.*\n){3} *ConfirmMessageDialogController\n", steps[1]);
+        Assert.Contains("AssetsBundleActions+Start", steps[2]);
+        Assert.Contains("ConfirmMessageDialogController", steps[3]);
+        Assert.Contains("Application is terminate.", steps[4]);
+        Assert.Equal(5, steps.Length);
     }
 
     [Fact]

@@ -15,13 +15,14 @@ public static class SceneRun
     /// <summary>
     /// Feeds the player's commands (one a line) to a fresh run of the scene and returns what it printed.
     /// PlayerPrefs are kept in prefsFolder (a fresh temporary folder when null): pass the same folder again to start the game
-    /// again on its saves. lang is the system language the game sees (LANG).
+    /// again on its saves. lang is the system language the game sees (LANG). programFolder holds the program (the tests' own
+    /// folder when null).
     /// </summary>
-    public static string Play(string commands, string prefsFolder = null, string lang = "en_US.UTF-8")
+    public static string Play(string commands, string prefsFolder = null, string lang = "en_US.UTF-8", string programFolder = null)
     {
         var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet", "Scene.dll")
         {
-            WorkingDirectory = AppContext.BaseDirectory,
+            WorkingDirectory = programFolder ?? AppContext.BaseDirectory,
             RedirectStandardInput = true,
             RedirectStandardOutput = true,
             RedirectStandardError = true,
@@ -42,6 +43,35 @@ public static class SceneRun
             }
             return output.Result + errors.Result;
         }
+    }
+
+    /// <summary>
+    /// A first start (English, consent accepted) played through the whole tutorial, then quit.
+    /// </summary>
+    public const string Tutorial = "click GreenButton\nclick Welcome/Play\nclick Row0\nclick Row0\nclick Left/group_136\nclick Right/group_137\n"
+        + "click Left/element_182\nclick Right/element_192\nframes 200\nclick GreyButton\nclick Left/group_136\nclick Left/element_183 2\n"
+        + "click GreyButton\nclick Tips\nclick TipCombination/Use\nquit\n";
+
+    static string afterTutorial;
+
+    /// <summary>A fresh copy of the saves the Tutorial leaves (played once a test run), for a start past the tutorial.</summary>
+    public static string AfterTutorial()
+    {
+        if (afterTutorial == null)
+        {
+            var folder = FreshFolder();
+            Play(Tutorial, folder);
+            afterTutorial = folder;
+        }
+        var copy = FreshFolder();
+        foreach (var file in Directory.GetFiles(afterTutorial)) File.Copy(file, Path.Combine(copy, Path.GetFileName(file)));
+        return copy;
+    }
+
+    /// <summary>What a run printed, cut at each command: [0] is the start, [i] what the i-th command printed.</summary>
+    public static string[] Steps(string output)
+    {
+        return ("\n" + output).Split(new[] { "\n> " }, StringSplitOptions.None);
     }
 
     public static string FreshFolder()

@@ -1,10 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using ru.cyvomex.tanks.utils;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -24,26 +22,16 @@ public class SocialTests : IDisposable
     /// <summary>The store with the Social reducer after the given ones, the game on fresh saves in English, both networks signed out.</summary>
     static void Start(params IReducer<AppState>[] reducers)
     {
-        FreshGame();
+        RulesTests.Start();
         UtilLocale.Instance.SetLocale("en");
-        Jobs.Init();
         if (GameObject.Find("AudioFxSound") == null) new GameObject("AudioFxSound").AddComponent<AudioFxSound>();
-        Flux.Init();
         Flux.StoreCreator(new AppState(), reducers.Concat(new[] {new SocialReducer()}).ToArray(), new IMiddleware[0]);
         SocialService.Logout(SocialNetwork.Vk);
         SocialService.Logout(SocialNetwork.Fb);
     }
 
-    /// <summary>Game keeps its state in statics for the whole test run: it starts again on fresh saves, and is left so.</summary>
-    static void FreshGame()
-    {
-        Environment.SetEnvironmentVariable(Application.DataPathVariable, SceneRun.FreshFolder());
-        typeof(PlayerPrefs).GetField("values", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        typeof(Game).GetField("_isInitilized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-        Game.Init();
-    }
-
-    public void Dispose() { FreshGame(); }
+    /// <summary>Game keeps its state in statics for the whole test run: it is left on fresh saves.</summary>
+    public void Dispose() { RulesTests.Start(); }
 
     static string Printed(Action action)
     {
@@ -53,31 +41,6 @@ public class SocialTests : IDisposable
         try { action(); }
         finally { Console.SetOut(console); }
         return printed.ToString();
-    }
-
-    [Fact]
-    public void TheAccountsTogglesSignInAndOutAndTheDialogShowsWhoIsSignedIn()
-    {
-        Start();
-        var dialog = new GameObject("Accounts").AddComponent<AccountsDialogController>();
-        dialog.WakeUp(null);
-        dialog.DidAppear();
-        PlayerLoop.Frames(1);
-        var accounts = dialog.GetChild<Accounts>();
-        Func<(bool, bool, bool, bool)> shown = () => (SocialService.IsLoggedIn(SocialNetwork.Vk), accounts.VkButton.GetComponent<Toggle>().isOn,
-            SocialService.IsLoggedIn(SocialNetwork.Fb), accounts.FbButton.GetComponent<Toggle>().isOn);
-
-        PlayerLoop.Command("click Accounts/FbButton");
-        Assert.Equal((false, false, true, true), shown());
-        PlayerLoop.Command("click Accounts/VkButton");
-        PlayerLoop.Command("click Accounts/FbButton");
-        Assert.Equal((true, true, false, false), shown());
-        // Signed out elsewhere: the next state change shows it.
-        SocialService.Logout(SocialNetwork.Vk);
-        Flux.Main.Dispatch(new SocialActions.Logout {Network = SocialNetwork.Fb});
-        Assert.Equal((false, false, false, false), shown());
-        dialog.WillDisappear();
-        Object.Destroy(dialog.gameObject);
     }
 
     [Fact]
@@ -118,5 +81,27 @@ public class SocialTests : IDisposable
         Assert.Contains("Social: report GPGS_LEADERBOARD_OPENED_ELEMENTS_ID " + Game.GetCountOpenedElements(), printed);
         Assert.Contains("Social: achievements UI", printed);
         Assert.Contains("Social: leaderboard UI", printed);
+    }
+
+    [Fact]
+    public void TheAccountsTogglesSignInAndOutOfVkAndFacebook()
+    {
+        var steps = SceneRun.Steps(SceneRun.Play("click Welcome/Settings\nclick Accounts\nclick VkButton\nclick FbButton\nclick FbButton\n"
+            + "click AccountsDialogController/Wrapper/ButtonToolbar/GreenButton\nclick Accounts\nshow\n", SceneRun.AfterTutorial()));
+        Assert.Contains("SocialActions+LoggedIn", steps[3]);
+        Assert.Contains("SocialActions+Logout", steps[5]);
+        Assert.Matches("VkButton \\[toggle on\\]\n *FbButton \\[toggle off\\]", steps[8]);
+    }
+
+    [Fact]
+    public void ShareOnAnAchievementOrAnElementPostsItOnTheChosenNetwork()
+    {
+        var steps = SceneRun.Steps(SceneRun.Play("click Welcome/Play\nclick Achievements\nclick Row1\n"
+            + "click AchievementDetailDialogController/Wrapper/ButtonToolbar/GreenButton\nclick Share/Vk\n"
+            + "click ShareDialogController/Wrapper/ButtonToolbar/GreenButton\nclick AchievementDetailDialogController/Wrapper/ButtonToolbar/GreyButton\n"
+            + "click Exit\nclick Row0\nclick Left/group_136\nclick Left/element_183 2\n"
+            + "click ElementDetailDialogController/Wrapper/ButtonToolbar/GreenButton\nclick Share/Fb\n", SceneRun.AfterTutorial()));
+        Assert.Contains("VK post: Gunsmith \n\n Make the B-3 gun. | http://game.example | http://cdn.example/ta/achievements/vk/achievement.1.png", steps[5]);
+        Assert.Contains("Facebook post: B-3 gun | B-3 gun | A better gun | http://game.example/ | http://cdn.example/ta/elements/fb/element_183.png", steps[13]);
     }
 }

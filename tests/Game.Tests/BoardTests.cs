@@ -22,10 +22,10 @@ public class BoardTests
         Assert.Contains("state.CountError = 1", steps[6]);
         Assert.Equal(4, Regex.Matches(steps[7], @"element_18[23]\n").Count);
         Assert.DoesNotContain("Highlight", steps[7]);
-        Assert.Contains("Elements \"3/5\"", steps[7]);
+        Assert.Contains("Elements \"3/80\"", steps[7]);
         Assert.Contains("      CombinationScreenController\n", steps[13]);
         Assert.Contains("ImageElement <element_197>", steps[13]);
-        Assert.Contains("Elements \"5/5\"", steps[17]);
+        Assert.Contains("Elements \"5/80\"", steps[17]);
         Assert.Contains("      ElementDetailDialogController\n", steps[17]);
         Assert.Contains("Image <element_183>", steps[17]);
     }

@@ -57,12 +57,12 @@ public class RulesTests
         Assert.Equal(new[] {182, 183, 192}, Opened(130));
         Assert.True(Game.IsOpenedRecipe(192, 182));
 
-        // The other order is the same recipe; this one makes two elements, and then nothing is left to find.
+        // The other order is the same recipe; this one makes two elements, and of those only 198 leads on.
         Assert.Same(Game.GetAvailableRecipe(183, 192), Game.GetAvailableRecipe(192, 183));
         Game.SaveRecipe(Game.GetAvailableRecipe(192, 183));
         Assert.Equal(new[] {182, 183, 192, 197, 198}, Opened(130));
         Assert.Equal(2, Game.GetCountOpenedGroups(130));
-        Assert.Empty(Game.GetAvailableRecipes(Game.GetCountryByCode(CountryCodes.Ussr)));
+        Assert.Equal(new[] {144, 145, 146}, Game.GetAvailableRecipes(Game.GetCountryByCode(CountryCodes.Ussr)).Select(r => r.results[0]).OrderBy(id => id));
     }
 
     [Fact]

@@ -12,7 +12,7 @@ public class ScreensTests
     public void TheNationsScreenShowsEachNationsStateAndPlayOpensTheBoard()
     {
         var steps = Play("click Welcome/Play\nshow\nclick Row0\nshow\n");
-        Assert.Matches("Statistics \"<b>3/5</b> elements\"\n *Caption \"USSR\"\n(.*\n){2} *Accessory\n *Open\n", steps[2]);
+        Assert.Matches("Statistics \"<b>3/80</b> elements\"\n *Caption \"USSR\"\n(.*\n){2} *Accessory\n *Open\n", steps[2]);
         Assert.Matches("Caption \"Germany\"\n(.*\n){2} *Accessory\n *Purchase\n", steps[2]);
         Assert.Matches("Caption \"France\"\n(.*\n){2} *Stampsoon\n", steps[2]);
         Assert.Contains("NationActions+Play", steps[3]);

@@ -80,7 +80,7 @@ public class StartupTests
     public void ProgressIsSavedAndTheNextStartLoadsIt()
     {
         var steps = SceneRun.Steps(SceneRun.Play("focus off\nclick Welcome/Play\nshow\n", SceneRun.AfterTutorial()));
-        Assert.Contains("Statistics \"<b>3/5</b> elements\"", steps[3]);
+        Assert.Contains("Statistics \"<b>3/80</b> elements\"", steps[3]);
         Assert.DoesNotContain("HelpContainer\n            ", steps[3]);
     }
 }

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using System.Collections.Generic;
-using AssetBundles;
 
 /// <summary>
 /// Spawns a copy of the tank prefab every six seconds and keeps at most three alive, destroying the

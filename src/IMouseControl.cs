@@ -1,0 +1,6 @@
+/// <summary>
+/// The mouse input handler that MouseControl implements.
+/// </summary>
+public interface IMouseControl
+{
+}

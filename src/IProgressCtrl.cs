@@ -1,0 +1,6 @@
+/// <summary>
+/// The download progress view that ProgressCtrl implements.
+/// </summary>
+public interface IProgressCtrl
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The touch input handler that TouchControl implements.
+/// </summary>
+public interface ITouchControl
+{
+}

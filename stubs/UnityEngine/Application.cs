@@ -54,7 +54,27 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) { return PlayerLoop.KeyDown(key); }
 
         public static bool multiTouchEnabled { get; set; }
+
+        /// <summary>The player's commands reach the game through the event system; no mouse or finger touches the screen.</summary>
+        public static Vector3 mousePosition { get { return Vector3.zero; } }
+
+        public static bool GetMouseButtonDown(int button) { return false; }
+
+        public static bool GetMouseButtonUp(int button) { return false; }
+
+        public static int touchCount { get { return 0; } }
+
+        public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
     }
+
+    public struct Touch
+    {
+        public int fingerId;
+        public Vector2 position;
+        public TouchPhase phase;
+    }
+
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     public enum KeyCode { None = 0, Escape = 27 }
 

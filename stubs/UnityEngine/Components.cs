@@ -53,6 +53,13 @@ namespace UnityEngine
 
         public float orthographicSize { get; set; } = 5;
         public float aspect { get; set; } = 9f / 16;
+
+        /// <summary>A screen point in world units, the screen being 1080 by 1920 pixels (the aspect above) around the camera.</summary>
+        public Vector3 ScreenToWorldPoint(Vector3 p)
+        {
+            float unit = 2 * orthographicSize / 1920;
+            return transform.position + new Vector3((p.x - 540) * unit, (p.y - 960) * unit, p.z);
+        }
     }
 
     public class CanvasGroup : Behaviour

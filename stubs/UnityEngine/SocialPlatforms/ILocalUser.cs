@@ -1,0 +1,10 @@
+// Stand-in for UnityEngine.SocialPlatforms.ILocalUser: the signed-in player of the platform's social service.
+using System;
+
+namespace UnityEngine.SocialPlatforms
+{
+    public interface ILocalUser
+    {
+        void Authenticate(Action<bool> callback);
+    }
+}

@@ -1,0 +1,20 @@
+using System.IO;
+using Xunit;
+
+/// <summary>The debug scripts (job 20), placed in the scene with the player's "add TYPE".</summary>
+public class DebugScriptTests
+{
+    [Fact]
+    public void TestCleanAllWipesTheSaves()
+    {
+        var folder = SceneRun.FreshFolder();
+        var prefs = Path.Combine(folder, "PlayerPrefs.json");
+        File.WriteAllText(prefs, "{\"Ints\":{\"MusicEnabled\":1},\"Strings\":{\"setting\":\"music:0;sound:0;\"}}");
+
+        SceneRun.Play("add TestCleanAll\nquit\n", folder);
+
+        var saved = File.ReadAllText(prefs);
+        Assert.DoesNotContain("MusicEnabled", saved);
+        Assert.DoesNotContain("setting", saved);
+    }
+}

@@ -1,4 +1,5 @@
 using System.IO;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 /// <summary>The debug scripts (job 20), placed in the scene with the player's "add TYPE".</summary>
@@ -16,5 +17,18 @@ public class DebugScriptTests
         var saved = File.ReadAllText(prefs);
         Assert.DoesNotContain("MusicEnabled", saved);
         Assert.DoesNotContain("setting", saved);
+    }
+
+    [Fact]
+    public void TestV1WritesAnOlderVersionsSave()
+    {
+        var folder = SceneRun.FreshFolder();
+
+        SceneRun.Play("add TestV1\nquit\n", folder);
+
+        var saved = JObject.Parse(File.ReadAllText(Path.Combine(folder, "PlayerPrefs.json")));
+        Assert.Contains("\"id\":130", (string)saved["Strings"]["openedElements"]);
+        Assert.Contains("nation.germany.unlock", (string)saved["Strings"]["storeData"]);
+        Assert.Equal(1, (int)saved["Ints"]["tutorialCompleted"]);
     }
 }

@@ -1,9 +1,11 @@
-// Stand-in for UnityEngine.Resources and the assets it gives: blank placeholder prefabs and art named after the path's last part;
+// Stand-in for UnityEngine.Resources and the assets it gives: blank placeholder prefabs (with the children and
+// components Resources/Prefabs.json names) and art named after the path's last part;
 // TextAsset reads Resources/<path>.json|.txt|.bytes under the program's folder.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using Newtonsoft.Json;
 
 namespace UnityEngine
 {
@@ -26,7 +28,7 @@ namespace UnityEngine
                 var bytes = TextAsset.Read(path);
                 asset = bytes == null ? null : new TextAsset { name = name, bytes = bytes };
             }
-            else if (type == typeof(GameObject) || type == typeof(Object)) asset = new GameObject(name, true);
+            else if (type == typeof(GameObject) || type == typeof(Object)) asset = Blank(path, name);
             else if (typeof(Component).IsAssignableFrom(type)) asset = Load<GameObject>(path).AddComponent(type);
             else
             {
@@ -34,6 +36,47 @@ namespace UnityEngine
                 asset.name = name;
             }
             return loaded[key] = asset;
+        }
+
+        static Dictionary<string, Dictionary<string, string[]>> prefabs;
+
+        /// <summary>What Resources/Prefabs.json says a prefab (by its path) or a wired field ("Type.Field") holds: the names of its
+        /// children, "" for the object itself, each with the components it carries; for a list field, its entries.</summary>
+        internal static Dictionary<string, string[]> Parts(string key)
+        {
+            if (prefabs == null)
+            {
+                var list = TextAsset.Read("Prefabs");
+                prefabs = list == null ? new Dictionary<string, Dictionary<string, string[]>>()
+                    : JsonConvert.DeserializeObject<Dictionary<string, Dictionary<string, string[]>>>(Encoding.UTF8.GetString(list));
+            }
+            return prefabs.TryGetValue(key, out var parts) ? parts : null;
+        }
+
+        /// <summary>Adds the parts to the object: each a child so named (or the object itself) carrying its components.</summary>
+        internal static IEnumerable<GameObject> AddParts(GameObject go, Dictionary<string, string[]> parts)
+        {
+            var added = new List<GameObject>();
+            foreach (var part in parts)
+            {
+                var target = go;
+                if (part.Key != "")
+                {
+                    target = new GameObject(part.Key, go.isAsset);
+                    target.transform.SetParent(go.transform, false);
+                }
+                foreach (var type in part.Value) target.AddComponent(PlayerLoop.FindType(type));
+                added.Add(target);
+            }
+            return added;
+        }
+
+        static GameObject Blank(string path, string name)
+        {
+            var prefab = new GameObject(name, true);
+            var parts = Parts(path);
+            if (parts != null) AddParts(prefab, parts);
+            return prefab;
         }
 
         /// <summary>Nothing is stored on disk for art, so a folder holds no sprites.</summary>

@@ -27,8 +27,8 @@ public class HelpContainer : MonoBehaviour
 	{
 		string path = item.Type.GetPathPrefab();
 		GameObject prefab = LoadPrefab.Instance.LoadGameObject(path);
-		// Every popup carries a Popup, which shows the message, and an Animator.
-		GameObject instance = this.SmartInstantiate(prefab, typeof(Popup), typeof(Animator));
+		// The popup component is optional. Without it the message is not shown.
+		GameObject instance = this.SmartInstantiate(prefab);
 		Popup popup = instance.GetComponent<Popup>();
 		if (popup != null)
 		{

@@ -41,20 +41,20 @@ public class BarItem : MonoBehaviour {
         var typeContent = itemType.GetTypeContent();
         switch (typeContent) {
             case BarItemTypeContent.Text: {
-                var barItem = instance.GetComponent<BarItemText>() ?? instance.AddComponent<BarItemText>();
+                var barItem = instance.GetComponent<BarItemText>();
                 barItem.Label.SetText(text);
                 barItem.Action = action;
                 return barItem;
             }
             case BarItemTypeContent.Button: {
-                var barItem = instance.GetComponent<BarItemButton>() ?? instance.AddComponent<BarItemButton>();
+                var barItem = instance.GetComponent<BarItemButton>();
                 var iconPath = itemType.GetIconPath();
                 barItem.Icon.SetSprite(iconPath, false);
                 barItem.Action = action;
                 return barItem;
             }
             case BarItemTypeContent.Segments: {
-                var barItem = instance.GetComponent<BarItemSegments>() ?? instance.AddComponent<BarItemSegments>();
+                var barItem = instance.GetComponent<BarItemSegments>();
                 barItem.Action = action;
                 return barItem;
             }

@@ -15,7 +15,7 @@ public class DebugScriptTests
     public void TestOpenUssrOpensEveryElementTheNationsRecipesReach()
     {
         var steps = SceneRun.Steps(SceneRun.Play("add TestOpenUssr\nclick Welcome/Play\nshow\n", SceneRun.AfterTutorial()));
-        Assert.Contains("Statistics \"<b>5/5</b> elements\"", steps[3]);
+        Assert.Contains("Statistics \"<b>80/80</b> elements\"", steps[3]);
     }
 
     [Fact]

@@ -10,8 +10,6 @@ public class JSONObject
     public List<string> keys = new List<string>();
     public List<JSONObject> list = new List<JSONObject>();
     public float n;
-    public string str;
-    public bool b;
     public bool IsNull;
 
     /// <summary>
@@ -40,12 +38,6 @@ public class JSONObject
             case JTokenType.Integer:
             case JTokenType.Float:
                 n = token.Value<float>();
-                break;
-            case JTokenType.Boolean:
-                b = token.Value<bool>();
-                break;
-            default:
-                str = token.ToString();
                 break;
         }
     }

@@ -33,8 +33,6 @@ namespace UnityEngine
             get { return (Environment.GetEnvironmentVariable("LANG") ?? "").StartsWith("ru") ? SystemLanguage.Russian : SystemLanguage.English; }
         }
 
-        public static int targetFrameRate { get; set; }
-
         /// <summary>Ends the player loop after the current frame, once OnApplicationQuit has been sent.</summary>
         public static void Quit() { PlayerLoop.quitRequested = true; }
 
@@ -52,8 +50,6 @@ namespace UnityEngine
     {
         /// <summary>True during the frame after the player's "key" command.</summary>
         public static bool GetKeyDown(KeyCode key) { return PlayerLoop.KeyDown(key); }
-
-        public static bool multiTouchEnabled { get; set; }
 
         /// <summary>The player's commands reach the game through the event system; no mouse or finger touches the screen.</summary>
         public static Vector3 mousePosition { get { return Vector3.zero; } }
@@ -87,8 +83,6 @@ namespace UnityEngine
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
 
         public static void LogException(Exception exception) { Console.WriteLine("Exception: " + exception); }
     }

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.Component, Behaviour and MonoBehaviour: the messages and coroutines are run by PlayerLoop.
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -53,12 +52,6 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine); }
 
-        public void StopCoroutine(Coroutine routine) { PlayerLoop.StopCoroutines(this, c => c == routine); }
-
-        public void StopCoroutine(IEnumerator routine) { PlayerLoop.StopCoroutines(this, c => c.routine == routine); }
-
-        public void StopAllCoroutines() { PlayerLoop.StopCoroutines(this, c => true); }
-
         /// <summary>Calls the named method after time seconds (a coroutine of this component).</summary>
         public void Invoke(string methodName, float time)
         {
@@ -73,7 +66,5 @@ namespace UnityEngine
         }
 
         public void CancelInvoke(string methodName) { PlayerLoop.StopCoroutines(this, c => c.invokeName == methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

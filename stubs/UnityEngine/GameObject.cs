@@ -37,16 +37,12 @@ namespace UnityEngine
 
         public string tag { get; set; }
 
-        public int layer { get; set; }
-
         public bool activeSelf { get; private set; }
 
         public bool activeInHierarchy
         {
             get { return !isAsset && !destroyed && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
-
-        public GameObject gameObject { get { return this; } }
 
         public void SetActive(bool value)
         {
@@ -110,13 +106,10 @@ namespace UnityEngine
             foreach (var child in go.transform.children.ToArray()) Collect(child.gameObject, includeInactive, list);
         }
 
+        /// <summary>Calls the named message on each script of the object that has it (the game sends none that needs a receiver).</summary>
         public void SendMessage(string methodName, SendMessageOptions options)
         {
-            bool received = false;
-            foreach (var c in components.OfType<MonoBehaviour>().ToArray())
-                received |= Messages.Send(c, methodName);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+            foreach (var c in components.OfType<MonoBehaviour>().ToArray()) Messages.Send(c, methodName);
         }
 
         /// <summary>An active object found by name, or by a path of names ("a/b"; "/a/b" starts at a root).</summary>
@@ -152,7 +145,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject original, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(original.name) { tag = original.tag, layer = original.layer, activeSelf = original.activeSelf };
+            var go = new GameObject(original.name) { tag = original.tag, activeSelf = original.activeSelf };
             map[original] = go;
             map[original.transform] = go.transform;
             go.transform.CopyFrom(original.transform);
@@ -169,5 +162,5 @@ namespace UnityEngine
         }
     }
 
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+    public enum SendMessageOptions { DontRequireReceiver }
 }

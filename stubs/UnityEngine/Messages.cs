@@ -21,9 +21,9 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the message if the component has it; an exception is logged, as Unity does, and the game goes on.</summary>
-        internal static bool Send(MonoBehaviour c, string name, object arg = null)
+        internal static void Send(MonoBehaviour c, string name, object arg = null)
         {
-            return Call(c, name, arg, out _);
+            Call(c, name, arg, out _);
         }
 
         internal static bool Call(MonoBehaviour c, string name, object arg, out object result)

@@ -225,7 +225,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = owner, routine = routine };
+            var c = new Coroutine { owner = owner };
             c.stack.Push(routine);
             coroutines.Add(c);
             Step(c);
@@ -348,7 +348,7 @@ namespace UnityEngine
             var target = Handler<IPointerClickHandler>(go);
             for (int i = 1; i <= count; i++)
             {
-                var data = new PointerEventData(EventSystem.current) { clickCount = i, position = go.transform.position, pointerPress = target };
+                var data = new PointerEventData(EventSystem.current) { clickCount = i, position = go.transform.position };
                 Send<IPointerClickHandler>(target, h => h.OnPointerClick(data));
             }
         }

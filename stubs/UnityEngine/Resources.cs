@@ -17,7 +17,7 @@ namespace UnityEngine
 
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
-        /// <summary>The same asset for the same path and type, as Unity gives; a component type gives the blank prefab's component.</summary>
+        /// <summary>The same asset for the same path and type, as Unity gives.</summary>
         public static Object Load(string path, Type type)
         {
             var key = type.FullName + ":" + path;
@@ -28,8 +28,7 @@ namespace UnityEngine
                 var bytes = TextAsset.Read(path);
                 asset = bytes == null ? null : new TextAsset { name = name, bytes = bytes };
             }
-            else if (type == typeof(GameObject) || type == typeof(Object)) asset = Blank(path, name);
-            else if (typeof(Component).IsAssignableFrom(type)) asset = Load<GameObject>(path).AddComponent(type);
+            else if (type == typeof(GameObject)) asset = Blank(path, name);
             else
             {
                 asset = (Object)Activator.CreateInstance(type, true);
@@ -86,8 +85,6 @@ namespace UnityEngine
         {
             return new ResourceRequest { loaded = Load<T>(path), isDone = true };
         }
-
-        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
     }
 
     public class TextAsset : Object

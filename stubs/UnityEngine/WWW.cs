@@ -4,12 +4,11 @@
 using System;
 using System.IO;
 using System.Net.Http;
-using System.Text;
 using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         private static readonly HttpClient Http = new HttpClient();
         private readonly Task<byte[]> _load;
@@ -77,11 +76,6 @@ namespace UnityEngine
             get { return isDone && error == null ? _load.Result : new byte[0]; }
         }
 
-        public string text
-        {
-            get { return Encoding.UTF8.GetString(bytes); }
-        }
-
         public AssetBundle assetBundle
         {
             get
@@ -89,10 +83,6 @@ namespace UnityEngine
                 if (_assetBundle == null && isDone && error == null) _assetBundle = AssetBundle.LoadFromMemory(bytes);
                 return _assetBundle;
             }
-        }
-
-        public void Dispose()
-        {
         }
     }
 }

@@ -66,7 +66,6 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public string id;
-        public ProductType type;
     }
 
     public class ProductMetadata
@@ -81,7 +80,6 @@ namespace UnityEngine.Purchasing
     {
         public ProductDefinition definition;
         public ProductMetadata metadata = new ProductMetadata();
-        public bool hasReceipt;
     }
 
     public class ProductCollection
@@ -118,7 +116,7 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            products.all.Add(new Product {definition = new ProductDefinition {id = id, type = type}});
+            products.all.Add(new Product {definition = new ProductDefinition {id = id}});
             return this;
         }
     }
@@ -186,7 +184,6 @@ namespace UnityEngine.Purchasing
             }
             else if (Paying.Remove(productId))
             {
-                product.hasReceipt = true;
                 _listener.ProcessPurchase(new PurchaseEventArgs {purchasedProduct = product});
             }
             else

@@ -8,14 +8,6 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour
     {
         public bool interactable { get; set; } = true;
-
-        /// <summary>Interactable, and not switched off by a CanvasGroup above it.</summary>
-        protected bool IsInteractable()
-        {
-            for (var t = transform; t != null; t = t.parent)
-                if (t.GetComponent<CanvasGroup>() is CanvasGroup g && !g.interactable) return false;
-            return interactable;
-        }
     }
 
     public class Button : Selectable, IPointerClickHandler
@@ -26,7 +18,7 @@ namespace UnityEngine.UI
 
         public void OnPointerClick(PointerEventData eventData)
         {
-            if (isActiveAndEnabled && IsInteractable()) onClick.Invoke();
+            if (isActiveAndEnabled && interactable) onClick.Invoke();
         }
     }
 
@@ -51,14 +43,12 @@ namespace UnityEngine.UI
 
         public void OnPointerClick(PointerEventData eventData)
         {
-            if (isActiveAndEnabled && IsInteractable()) isOn = !isOn;
+            if (isActiveAndEnabled && interactable) isOn = !isOn;
         }
     }
 
     public class ScrollRect : UIBehaviour
     {
         public RectTransform content;
-        public bool horizontal { get; set; } = true;
-        public bool vertical { get; set; } = true;
     }
 }

@@ -10,17 +10,12 @@ namespace AppodealAds.Unity.Common
         void onInterstitialLoaded(bool isPrecache);
         void onInterstitialFailedToLoad();
         void onInterstitialShown();
-        void onInterstitialClicked();
         void onInterstitialClosed();
     }
 
+    /// <summary>No non-skippable video plays here, so nothing is called back.</summary>
     public interface INonSkippableVideoAdListener
     {
-        void onNonSkippableVideoLoaded();
-        void onNonSkippableVideoFailedToLoad();
-        void onNonSkippableVideoShown();
-        void onNonSkippableVideoClosed(bool isFinished);
-        void onNonSkippableVideoFinished();
     }
 
     public interface IRewardedVideoAdListener
@@ -32,10 +27,9 @@ namespace AppodealAds.Unity.Common
         void onRewardedVideoFinished(int amount, string name);
     }
 
+    /// <summary>No permission is asked for here, so nothing is called back.</summary>
     public interface IPermissionGrantedListener
     {
-        void writeExternalStorageResponse(int result);
-        void accessCoarseLocationResponse(int result);
     }
 }
 

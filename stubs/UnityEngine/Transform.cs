@@ -49,7 +49,7 @@ namespace UnityEngine
         }
 
         /// <summary>A child by name, or by a path of names ("a/b"), inactive ones included.</summary>
-        public Transform Find(string n)
+        public Transform FindChild(string n)
         {
             var t = this;
             foreach (var part in n.Split('/'))
@@ -59,8 +59,6 @@ namespace UnityEngine
             }
             return t;
         }
-
-        public Transform FindChild(string n) { return Find(n); }
 
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 

@@ -74,7 +74,7 @@ public class BoardTests
         box.SetCountry(Game.GetCountryByCode(CountryCodes.Ussr));
         Func<string> border = () =>
         {
-            var image = box.transform.Find("Right/element_192").GetComponent<ElementCell>().Border;
+            var image = box.transform.FindChild("Right/element_192").GetComponent<ElementCell>().Border;
             return image.gameObject.activeSelf ? image.sprite.name : "none";
         };
 

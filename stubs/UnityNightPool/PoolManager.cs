@@ -1,7 +1,7 @@
 // Stand-in for UnityNightPool: each pool hands out copies of its prefab and takes them back for
 // reuse. The pools are listed in Resources/PoolConfig.json, e.g.
-// [{"Id": 3, "Prefab": "Prefabs/Components/NotifyCell/NotifyCell", "Components": ["NotifyCell", "LayoutElement"]}];
-// prefabs are blank placeholders here, so "Components" names the components the prefab carries.
+// [{"Id": 3, "Prefab": "Prefabs/Components/NotifyCell/NotifyCell"}]; the blank prefab carries the
+// components Resources/Prefabs.json names for its path.
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
@@ -29,7 +29,6 @@ namespace UnityNightPool
         {
             public int Id;
             public string Prefab;
-            public string[] Components = new string[0];
         }
 
         private static Dictionary<int, Pool> _pools;
@@ -58,14 +57,6 @@ namespace UnityNightPool
             var pool = Pools()[id];
             var instance = Object.Instantiate(Resources.Load<GameObject>(pool.Prefab), Parent().transform, false);
             instance.name = pool.Prefab.Split('/').Last();
-            foreach (var name in pool.Components)
-            {
-                var type = PlayerLoop.FindType(name);
-                if (instance.GetComponent(type) == null)
-                {
-                    instance.AddComponent(type);
-                }
-            }
             var poolObject = instance.GetComponent<PoolObject>() ?? instance.AddComponent<PoolObject>();
             poolObject.PoolId = id;
             return poolObject;

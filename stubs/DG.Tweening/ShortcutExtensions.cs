@@ -1,6 +1,5 @@
 // Stand-in for DOTween's shortcuts (DG.Tweening core and its UI module): each starts a tween of
 // one value of its target from the value it holds when the tween starts.
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -91,11 +90,7 @@ namespace DG.Tweening
 
         public static Tweener DOAnchorPosY(this RectTransform target, float endValue, float duration)
         {
-            return DOTween.Play(duration, () =>
-            {
-                var from = target.anchoredPosition.y;
-                return t => target.anchoredPosition = new Vector2(target.anchoredPosition.x, from + (endValue - from) * t);
-            });
+            return DOTween.To(() => target.anchoredPosition.y, y => target.anchoredPosition = new Vector2(target.anchoredPosition.x, y), endValue, duration);
         }
 
         public static Tweener DOPunchAnchorPos(this RectTransform target, Vector2 punch, float duration, int vibrato, float elasticity)
@@ -109,11 +104,7 @@ namespace DG.Tweening
 
         public static Tweener DOFillAmount(this Image target, float endValue, float duration)
         {
-            return DOTween.Play(duration, () =>
-            {
-                var from = target.fillAmount;
-                return t => target.fillAmount = from + (endValue - from) * t;
-            });
+            return DOTween.To(() => target.fillAmount, f => target.fillAmount = f, endValue, duration);
         }
 
         public static Tweener DOFade(this CanvasGroup target, float endValue, float duration)

@@ -1,5 +1,4 @@
 #pragma warning disable CS0649 // fields the stand-in wires
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,6 +13,13 @@ using Object = UnityEngine.Object;
 public class FrameworkTests
 {
     static readonly List<string> log = new List<string>();
+
+    /// <summary>Each test starts on the game begun on fresh saves, its language loaded: a screen loads its data when it is made.</summary>
+    public FrameworkTests()
+    {
+        RulesTests.Start();
+        UtilLocale.Init();
+    }
 
     class Screen : ScreenController
     {
@@ -54,20 +60,15 @@ public class FrameworkTests
         return controller;
     }
 
-    /// <summary>The window on a 1080x1920 canvas, presenting the navigation layer with its root screen; the game's data,
-    /// language and sounds loaded, saves in a fresh folder.</summary>
+    /// <summary>The window on a 1080x1920 canvas, presenting the navigation layer with its root screen; the sounds loaded.</summary>
     static NavigationController Layers(ScreenController root)
     {
-        Environment.SetEnvironmentVariable(Application.DataPathVariable, SceneRun.FreshFolder());
-        UtilLocale.Init();
-        Game.Init();
         if (GameObject.Find("AudioFxSound") == null) new GameObject("AudioFxSound").AddComponent<AudioFxSound>();
         var canvas = new GameObject("Canvas") { tag = Tags.RootCanvas };
         canvas.GetComponent<RectTransform>().sizeDelta = new Vector2(1080, 1920);
         var window = Create<Window>("Window");
         window.MakeKeyAndVisible(canvas.AddComponent<Canvas>(), canvas.transform);
         var navigation = Create<NavigationController>("Navigation");
-        Jobs.Init();
         Jobs.Main.StartCoroutineSequence(window.Present(navigation), navigation.PushScreenController(root, animate: true));
         PlayerLoop.Frames(1);
         return navigation;
@@ -142,10 +143,8 @@ public class FrameworkTests
     [Fact]
     public void AKeyShowsTheLanguageFilesTextAndFollowsALanguageChange()
     {
-        Environment.SetEnvironmentVariable(Application.DataPathVariable, SceneRun.FreshFolder());
         try
         {
-            UtilLocale.Init();
             UtilLocale.Instance.SetLocale("en");
             var title = new GameObject("Title").AddComponent<Text>();
             title.SetText("@screen.help.title");
@@ -162,7 +161,6 @@ public class FrameworkTests
         finally
         {
             UtilLocale.Instance.SetLocale("en");
-            Environment.SetEnvironmentVariable(Application.DataPathVariable, null);
         }
     }
 

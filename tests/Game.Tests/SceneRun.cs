@@ -28,7 +28,7 @@ public static class SceneRun
             RedirectStandardError = true,
             UseShellExecute = false,
         };
-        start.Environment["UNITY_PERSISTENT_DATA_PATH"] = prefsFolder ?? FreshFolder();
+        start.Environment[UnityEngine.Application.DataPathVariable] = prefsFolder ?? FreshFolder();
         start.Environment["LANG"] = lang;
         using (var process = Process.Start(start))
         {

@@ -3,19 +3,12 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
-/// <summary>The debug scripts (job 20), placed in the scene with the player's "add TYPE".</summary>
+/// <summary>The debug scripts (job 20), placed in the scene with the player's "add TYPE"; TestOpenUssr's test is JobsTests' free nation.</summary>
 public class DebugScriptTests
 {
     static JObject Saves(string folder)
     {
         return JObject.Parse(File.ReadAllText(Path.Combine(folder, "PlayerPrefs.json")));
-    }
-
-    [Fact]
-    public void TestOpenUssrOpensEveryElementTheNationsRecipesReach()
-    {
-        var steps = SceneRun.Steps(SceneRun.Play("add TestOpenUssr\nclick Welcome/Play\nshow\n", SceneRun.AfterTutorial()));
-        Assert.Contains("Statistics \"<b>80/80</b> elements\"", steps[3]);
     }
 
     [Fact]

@@ -25,14 +25,15 @@ public class JobsTests
     }
 
     /// <summary>
-    /// Once 75 elements are found (the debug script opens all of the USSR's), a paid nation's dialog offers it free; taking it
-    /// unlocks the nation: its bundle downloads and its board opens on its basic elements.
+    /// Once 75 elements are found (the debug script TestOpenUssr opens all 80 of the USSR's), a paid nation's dialog offers it
+    /// free; taking it unlocks the nation: its bundle downloads and its board opens on its basic elements.
     /// </summary>
     [Fact]
     public void EnoughFindsUnlockAPaidNationFree()
     {
         var steps = SceneRun.Steps(SceneRun.Play("add TestOpenUssr\nclick Welcome/Play\nclick Row1\nshow\nclick ButtonToolbar/GreenButton\n"
             + "click Row1\nclick Row1\nshow\n", SceneRun.AfterTutorial()));
+        Assert.Contains("Statistics \"<b>80/80</b> elements\"", steps[4]);
         Assert.Matches("Note \"You have 80 of the 75 elements that make it free.\"\n *ButtonToolbar\n *GreenButton \\[button\\]\n *Label \"Free\"", steps[4]);
         Assert.Contains("NationActions+Play", steps[7]);
         Assert.Matches("GameBox\n *Left\n *group_888\n(.*\n){2} *group_920\n", steps[8]);

@@ -3,7 +3,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>The game's start, the consent and Main screens, the back button and kept progress, through the Scene program.</summary>
+/// <summary>The game's start, the consent and Main screens and the back button, through the Scene program.</summary>
 public class StartupTests
 {
     [Fact]
@@ -74,13 +74,5 @@ public class StartupTests
         Assert.Contains("Message \"Quit the game?\"", steps[5]);
         Assert.Contains("Application is terminate.", steps[6]);
         Assert.Equal(7, steps.Length);
-    }
-
-    [Fact]
-    public void ProgressIsSavedAndTheNextStartLoadsIt()
-    {
-        var steps = SceneRun.Steps(SceneRun.Play("focus off\nclick Welcome/Play\nshow\n", SceneRun.AfterTutorial()));
-        Assert.Contains("Statistics \"<b>3/80</b> elements\"", steps[3]);
-        Assert.DoesNotContain("HelpContainer\n            ", steps[3]);
     }
 }

@@ -20,7 +20,6 @@ namespace UnityEngine
         internal static void Remember(string url, int version)
         {
             if (IsVersionCached(url, version)) return;
-            Directory.CreateDirectory(Application.persistentDataPath);
             File.AppendAllText(ListPath, url + " " + version + "\n");
         }
     }

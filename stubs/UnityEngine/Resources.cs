@@ -13,7 +13,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
-        public static Object Load(string path) { return Load(path, TextAsset.Read(path) != null ? typeof(TextAsset) : typeof(GameObject)); }
+        public static Object Load(string path) { return Load(path, typeof(TextAsset)) ?? Load(path, typeof(GameObject)); }
 
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
@@ -45,9 +45,9 @@ namespace UnityEngine
         {
             if (prefabs == null)
             {
-                var list = TextAsset.Read("Prefabs");
+                var list = Load<TextAsset>("Prefabs");
                 prefabs = list == null ? new Dictionary<string, Dictionary<string, string[]>>()
-                    : JsonConvert.DeserializeObject<Dictionary<string, Dictionary<string, string[]>>>(Encoding.UTF8.GetString(list));
+                    : JsonConvert.DeserializeObject<Dictionary<string, Dictionary<string, string[]>>>(list.text);
             }
             return prefabs.TryGetValue(key, out var parts) ? parts : null;
         }

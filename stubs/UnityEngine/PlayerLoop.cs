@@ -312,12 +312,11 @@ namespace UnityEngine
                 foreach (var d in Tree(child)) yield return d;
         }
 
-        static string PathOf(Transform t) { return t == null ? "" : PathOf(t.parent) + "/" + t.name; }
-
-        /// <summary>The first active object whose name or path ends with the given name or path.</summary>
+        /// <summary>The first active object whose name or path ends with the given name or path, matched as GameObject.Find matches.</summary>
         static GameObject Lookup(string name)
         {
-            var found = All().FirstOrDefault(t => t.gameObject.activeInHierarchy && PathOf(t).EndsWith("/" + name.TrimStart('/')));
+            var parts = name.Split('/');
+            var found = All().FirstOrDefault(t => t.gameObject.activeInHierarchy && Transform.PathMatches(t, parts));
             if (found == null) Console.WriteLine("no active object " + name);
             return found?.gameObject;
         }

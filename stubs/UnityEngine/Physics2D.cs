@@ -8,7 +8,7 @@ namespace UnityEngine
 
     public struct RaycastHit2D
     {
-        public Collider2D collider { get; internal set; }
+        public Collider2D collider { get; }
     }
 
     public class Collider2D : Behaviour { }

@@ -127,8 +127,7 @@ namespace UnityEngine
         {
             foreach (var go in GameObject.Scene.ToArray())
                 foreach (var c in go.components.ToArray())
-                    if (c is MonoBehaviour m && m.started && !m.destroyed && m.isActiveAndEnabled && Messages.Find(m.GetType(), message) != null)
-                        Messages.Send(m, message);
+                    if (c is MonoBehaviour m && m.started && !m.destroyed && m.isActiveAndEnabled) Messages.Send(m, message);
         }
 
         static void Broadcast(string message, object arg)

@@ -86,7 +86,7 @@ namespace UnityEngine
         }
 
         /// <summary>A component type found by name (full name first) in the loaded assemblies that use the stand-in.</summary>
-        public static Type FindType(string name)
+        internal static Type FindType(string name)
         {
             var stubs = typeof(Object).Assembly;
             var types = AppDomain.CurrentDomain.GetAssemblies()

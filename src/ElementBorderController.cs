@@ -8,7 +8,6 @@ public class ElementBorderController : MonoBehaviour
     public Sprite BorderSolidYellow;
     public Sprite BorderSolidRed;
     public Sprite BorderDashedGreen;
-    public Sprite BorderDashedRed;
 
     private SpriteRenderer spriteRenderrer;
     private Renderer renderer; // make cache
@@ -49,12 +48,6 @@ public class ElementBorderController : MonoBehaviour
             case ElementBorderType.DashedGreen:
 
                 spriteRenderrer.sprite = BorderDashedGreen;
-
-                break;
-
-            case ElementBorderType.DashedRed:
-
-                spriteRenderrer.sprite = BorderDashedRed;
 
                 break;
         }

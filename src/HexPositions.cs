@@ -24,7 +24,6 @@ public class HexPositions
         public float offsetRight;
         public float offsetTop;
         public float scale;
-        public float margin;
     }
 
     public List<ItemSchema> items;

@@ -58,7 +58,7 @@ public class ElementCell : PoolObject, IPointerClickHandler, IBeginDragHandler, 
     public ElementCell SetBorder(ElementBorderType type)
     {
         Border.gameObject.SetActive(type != ElementBorderType.Empty);
-        Border.SetSprite("Images/Board/Border" + type);
+        Border.SetSprite(Documents.ImagesUrl("Board/Border" + type));
         return this;
     }
 

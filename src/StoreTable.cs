@@ -24,15 +24,22 @@ public class StoreCell : TableViewCell
     public void SetButton(StoreCellItem.ButtonState state)
     {
         _state = state;
-        Update();
+        ShowButton();
     }
 
+    /// <summary>
+    /// Only a button with a hold time changes by itself, as its countdown runs.
+    /// </summary>
     private void Update()
     {
-        if (_state == null)
+        if (_state != null && _state.DisabledTime != null)
         {
-            return;
+            ShowButton();
         }
+    }
+
+    private void ShowButton()
+    {
         var left = _state.DisabledTime - TimeUtils.Jan1St1970.AddMilliseconds(TimeUtils.Now);
         var held = left > TimeSpan.Zero;
         Buy.interactable = _state.IsActive && !held;

@@ -11,7 +11,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<(Type, string), MethodInfo> cache = new Dictionary<(Type, string), MethodInfo>();
 
-        internal static MethodInfo Find(Type type, string name)
+        static MethodInfo Find(Type type, string name)
         {
             if (cache.TryGetValue((type, name), out var m)) return m;
             for (var t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
@@ -21,9 +21,9 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the message if the component has it; an exception is logged, as Unity does, and the game goes on.</summary>
-        internal static bool Send(MonoBehaviour c, string name, object arg = null)
+        internal static void Send(MonoBehaviour c, string name, object arg = null)
         {
-            return Call(c, name, arg, out _);
+            Call(c, name, arg, out _);
         }
 
         internal static bool Call(MonoBehaviour c, string name, object arg, out object result)

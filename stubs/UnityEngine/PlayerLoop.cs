@@ -86,7 +86,7 @@ namespace UnityEngine
         }
 
         /// <summary>A component type found by name (full name first) in the loaded assemblies that use the stand-in.</summary>
-        public static Type FindType(string name)
+        internal static Type FindType(string name)
         {
             var stubs = typeof(Object).Assembly;
             var types = AppDomain.CurrentDomain.GetAssemblies()
@@ -127,8 +127,7 @@ namespace UnityEngine
         {
             foreach (var go in GameObject.Scene.ToArray())
                 foreach (var c in go.components.ToArray())
-                    if (c is MonoBehaviour m && m.started && !m.destroyed && m.isActiveAndEnabled && Messages.Find(m.GetType(), message) != null)
-                        Messages.Send(m, message);
+                    if (c is MonoBehaviour m && m.started && !m.destroyed && m.isActiveAndEnabled) Messages.Send(m, message);
         }
 
         static void Broadcast(string message, object arg)
@@ -225,7 +224,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = owner, routine = routine };
+            var c = new Coroutine { owner = owner };
             c.stack.Push(routine);
             coroutines.Add(c);
             Step(c);
@@ -312,12 +311,11 @@ namespace UnityEngine
                 foreach (var d in Tree(child)) yield return d;
         }
 
-        static string PathOf(Transform t) { return t == null ? "" : PathOf(t.parent) + "/" + t.name; }
-
-        /// <summary>The first active object whose name or path ends with the given name or path.</summary>
+        /// <summary>The first active object whose name or path ends with the given name or path, matched as GameObject.Find matches.</summary>
         static GameObject Lookup(string name)
         {
-            var found = All().FirstOrDefault(t => t.gameObject.activeInHierarchy && PathOf(t).EndsWith("/" + name.TrimStart('/')));
+            var parts = name.Split('/');
+            var found = All().FirstOrDefault(t => t.gameObject.activeInHierarchy && Transform.PathMatches(t, parts));
             if (found == null) Console.WriteLine("no active object " + name);
             return found?.gameObject;
         }
@@ -348,7 +346,7 @@ namespace UnityEngine
             var target = Handler<IPointerClickHandler>(go);
             for (int i = 1; i <= count; i++)
             {
-                var data = new PointerEventData(EventSystem.current) { clickCount = i, position = go.transform.position, pointerPress = target };
+                var data = new PointerEventData(EventSystem.current) { clickCount = i, position = go.transform.position };
                 Send<IPointerClickHandler>(target, h => h.OnPointerClick(data));
             }
         }

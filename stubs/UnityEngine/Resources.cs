@@ -13,11 +13,11 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
-        public static Object Load(string path) { return Load(path, TextAsset.Read(path) != null ? typeof(TextAsset) : typeof(GameObject)); }
+        public static Object Load(string path) { return Load(path, typeof(TextAsset)) ?? Load(path, typeof(GameObject)); }
 
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
-        /// <summary>The same asset for the same path and type, as Unity gives; a component type gives the blank prefab's component.</summary>
+        /// <summary>The same asset for the same path and type, as Unity gives.</summary>
         public static Object Load(string path, Type type)
         {
             var key = type.FullName + ":" + path;
@@ -28,8 +28,7 @@ namespace UnityEngine
                 var bytes = TextAsset.Read(path);
                 asset = bytes == null ? null : new TextAsset { name = name, bytes = bytes };
             }
-            else if (type == typeof(GameObject) || type == typeof(Object)) asset = Blank(path, name);
-            else if (typeof(Component).IsAssignableFrom(type)) asset = Load<GameObject>(path).AddComponent(type);
+            else if (type == typeof(GameObject)) asset = Blank(path, name);
             else
             {
                 asset = (Object)Activator.CreateInstance(type, true);
@@ -46,9 +45,9 @@ namespace UnityEngine
         {
             if (prefabs == null)
             {
-                var list = TextAsset.Read("Prefabs");
+                var list = Load<TextAsset>("Prefabs");
                 prefabs = list == null ? new Dictionary<string, Dictionary<string, string[]>>()
-                    : JsonConvert.DeserializeObject<Dictionary<string, Dictionary<string, string[]>>>(Encoding.UTF8.GetString(list));
+                    : JsonConvert.DeserializeObject<Dictionary<string, Dictionary<string, string[]>>>(list.text);
             }
             return prefabs.TryGetValue(key, out var parts) ? parts : null;
         }
@@ -86,8 +85,6 @@ namespace UnityEngine
         {
             return new ResourceRequest { loaded = Load<T>(path), isDone = true };
         }
-
-        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
     }
 
     public class TextAsset : Object

@@ -58,7 +58,6 @@ namespace UnityEngine.Purchasing
     public interface IStoreListener
     {
         void OnInitialized(IStoreController controller, IExtensionProvider extensions);
-        void OnInitializeFailed(InitializationFailureReason error);
         PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
         void OnPurchaseFailed(Product product, PurchaseFailureReason reason);
     }
@@ -66,7 +65,6 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public string id;
-        public ProductType type;
     }
 
     public class ProductMetadata
@@ -81,7 +79,6 @@ namespace UnityEngine.Purchasing
     {
         public ProductDefinition definition;
         public ProductMetadata metadata = new ProductMetadata();
-        public bool hasReceipt;
     }
 
     public class ProductCollection
@@ -118,7 +115,7 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            products.all.Add(new Product {definition = new ProductDefinition {id = id, type = type}});
+            products.all.Add(new Product {definition = new ProductDefinition {id = id}});
             return this;
         }
     }
@@ -186,7 +183,6 @@ namespace UnityEngine.Purchasing
             }
             else if (Paying.Remove(productId))
             {
-                product.hasReceipt = true;
                 _listener.ProcessPurchase(new PurchaseEventArgs {purchasedProduct = product});
             }
             else

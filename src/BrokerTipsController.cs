@@ -152,8 +152,9 @@ public class BrokerTipsController : MonoBehaviour
         // Create new element report
         GameObject tip = Instantiate(tipElementResultPrefab, Vector3.zero, Quaternion.identity) as GameObject ;
         TipElementResult ctrl = tip.GetComponent<TipElementResult>();
-        // Only the first result element is shown, even when the combination has several.
-        ctrl.Show(combination.result[0]);
+        // The first result not yet opened is shown, the one that made the combination valid.
+        List<Element> openedElements = GameData.Instance.ActiveGame.ActiveNation.GetOpenedElements();
+        ctrl.Show(combination.result.Find(e => !openedElements.Contains(e)));
 
         // Make hard btn back available
         SceneController.Instance.listHardBtnBack.Add(ctrl);

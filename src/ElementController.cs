@@ -144,11 +144,11 @@ public class ElementController : MonoBehaviour
         if (isTouchStarted && !GameData.Instance.ActiveGame.isDisableSelectedElement)
         {
             // Both points are cast to 2D, so diff starts with z at 0; z is then set to -5 so the
-            // dragged tile sits at the start z minus 5.
+            // dragged tile sits at the start z minus 5. The drag threshold counts x and y only.
             Vector3 diff = (Vector2)(Camera.main.ScreenToWorldPoint(Input.mousePosition)) - touchStartPosition;
             diff.z = -5;
 
-            if (!wasDragged && diff.magnitude > DRAGING_SNAP)
+            if (!wasDragged && ((Vector2)diff).magnitude > DRAGING_SNAP)
             {
                 wasDragged = true;
                 Selected = true;
@@ -257,9 +257,9 @@ public class ElementController : MonoBehaviour
 
     public void RevertElementToStartPosition()
     {
-        // DOLocalMove uses the world position saved at touch down. The tile returns to the back
+        // DOMove goes back to the world position saved at touch down. The tile returns to the back
         // layer only after the move ends.
-        transform.DOLocalMove(elementStartPosition, 0.2f).OnComplete(() =>
+        transform.DOMove(elementStartPosition, 0.2f).OnComplete(() =>
         {
             BringToBack();
         });
@@ -405,14 +405,17 @@ public class ElementController : MonoBehaviour
             // размер
             objectImage.transform.localScale = new Vector2(scale, scale);
 
+            transform.FindChild("Back").GetComponent<SpriteRenderer>().enabled = true;
+            transform.FindChild("Frame").GetComponent<SpriteRenderer>().enabled = true;
+
         }
         else
         {
             elementSprite = ImagesController.Instance.GetSpriteFromSheet("ui", "unknown");
             text.text = string.Empty;
 
-            // A null element shows the "unknown" sprite with back and frame hidden; nothing here
-            // re-enables them for a later element.
+            // A null element shows the "unknown" sprite with back and frame hidden; a later element
+            // enables them again.
             SpriteRenderer backSprite = transform.FindChild("Back").GetComponent<SpriteRenderer>();
             SpriteRenderer frameSprite = transform.FindChild("Frame").GetComponent<SpriteRenderer>();
             backSprite.enabled = false;

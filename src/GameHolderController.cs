@@ -153,7 +153,8 @@ public class GameHolderController : MonoBehaviour
 		ElementController leftElementController = LeftRegion.GetElementController(leftElement);
 		ElementController rightElementController = RightRegion.GetElementController(rightElement);
 
-		if (leftElement != null && rightElement != null) {
+		// An active element whose controller is not in its shown panel takes no part in a combination.
+		if (leftElement != null && rightElement != null && leftElementController && rightElementController) {
 			ElementCombination elementCombination = GameData.Instance.FindValidCombination(leftElement, rightElement);
 
 			// Пытаемся объединить элементы

@@ -178,6 +178,7 @@ public class RegionController : MonoBehaviour {
             activeEl = null;
         }
         else {
+            previousSelectedElement = selectedElement;
             activeEl = selectedElement.Element;
         }
 

@@ -85,6 +85,7 @@ public class Server : MonoBehaviour {
 		else {
 			callback(new JSONObject(www.text));
 		}
+		www.Dispose();
 	}
 
 	void makeRequestWrapper(string url, WWWForm form, Action<JSONObject> callback) {
@@ -219,14 +220,13 @@ public class Server : MonoBehaviour {
 		form.AddField("border_duplicate", timeLeft.TotalSeconds.ToString());
 
 		StartCoroutine(makeRequest("/authorize", form, (JSONObject dataObj) => {
-			GetConfigs();
-			
 			if(!dataObj.HasField("result") || dataObj.GetField("result").IsBool) { callback("Result field is false"); return; }
 			
 			var resultField = dataObj.GetField("result");
 			var deviceId 	= resultField.GetField("deviceId").str;
 			SetDeviceUniqueIdentifier(deviceId);
 			resetOffliveEvents();
+			GetConfigs();
 			processUserObj(dataObj.GetField("result"));
 			
 			callback(null);

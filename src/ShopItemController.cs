@@ -148,9 +148,9 @@ public class ShopItemController : MonoBehaviour {
         }
         else
         {
-            // The button is not re-enabled here when the timer runs out; only UpdateGood resets
-            // the listener.
+            // When the timer runs out the button takes clicks again.
             priceText.text = language.GetTextValue("get");
+            button.interactable = true;
         }
     }
 

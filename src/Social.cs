@@ -103,8 +103,14 @@ public class Social : MonoBehaviour
 
   public void VkAuth(Action callback)
   {
-    // Each call adds callback to LoggedIn and never removes it.
-    VkApi.VkApiInstance.LoggedIn += callback;
+    // The handler removes itself at the login it waits for.
+    Action loggedIn = null;
+    loggedIn = () =>
+    {
+      VkApi.VkApiInstance.LoggedIn -= loggedIn;
+      callback();
+    };
+    VkApi.VkApiInstance.LoggedIn += loggedIn;
     VkApi.VkApiInstance.Login();
   }
 
@@ -116,13 +122,23 @@ public class Social : MonoBehaviour
   private IEnumerator vkPublish(string text, string imageUrl, Action<VKRequest> callback)
   {
     WWW www = new WWW(imageUrl);
-    // Suspends until the image download completes.
+    // Suspends until the image download completes; a failed download shares nothing.
     yield return www;
+    if (!string.IsNullOrEmpty(www.error))
+    {
+      Debug.LogError("VK Share image download error: " + www.error);
+      www.Dispose();
+      yield break;
+    }
 
     // The sprite only wraps the downloaded texture, which is then re-encoded as JPEG at quality
-    // 95.
-    Sprite sprite = Sprite.Create(www.texture, new Rect(0f, 0f, www.texture.width, www.texture.height), new Vector2(0f, 0f));
+    // 95. Each www.texture read makes a new texture, so it is read once and destroyed after.
+    Texture2D texture = www.texture;
+    www.Dispose();
+    Sprite sprite = Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0f, 0f));
     byte[] bytesImage = sprite.texture.EncodeToJPG(95);
+    Destroy(sprite);
+    Destroy(texture);
 
     List<ShareImage> listImgs = new List<ShareImage>();
     ShareImage shareImage = new ShareImage();

@@ -118,5 +118,6 @@ public class UpdateChecker : MonoBehaviour
         {
             isConnectionOn = true;
         }
+        www.Dispose();
     }
 }

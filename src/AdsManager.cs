@@ -224,7 +224,11 @@ public class AdsManager : IInterstitialAdListener, INonSkippableVideoAdListener,
 		_productId = null;
 		Jobs.Main.RunOnMainThread(() =>
 		{
-			AppDelegate.ApplicationProcessPayment(PaymentProvider.Ads, savedProductId);
+			// A video closed before its end earns nothing: the claim is settled as cancelled.
+			if (isFinished)
+				AppDelegate.ApplicationProcessPayment(PaymentProvider.Ads, savedProductId);
+			else
+				AppDelegate.ApplicationProcessPaymentFailed(PaymentProvider.Ads, savedProductId, PurchaseFailureReason.UserCancelled, "Video not finished");
 		});
 	}
 

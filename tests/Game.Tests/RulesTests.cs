@@ -231,6 +231,33 @@ public class RulesTests
             AppDelegate.OnApplicationProcessPaymentFailed -= failed;
         }
     }
+
+    [Fact]
+    public void ARewardedVideoClosedBeforeItsEndIsAnsweredUnpaid()
+    {
+        Start();
+        var answers = new List<string>();
+        ApplicationProcessPayment paid = (provider, id) => answers.Add("paid " + provider + " " + id);
+        ApplicationProcessPaymentFailed failed = (provider, id, reason, message) => answers.Add("failed " + provider + " " + id);
+        AppDelegate.OnApplicationProcessPayment += paid;
+        AppDelegate.OnApplicationProcessPaymentFailed += failed;
+        try
+        {
+            // The video plays with the SDK's calls held back, then the player closes it before its end.
+            AppodealAds.Unity.Api.Appodeal.setRewardedVideoCallbacks(null);
+            AppodealAds.Unity.Api.Appodeal.StandInLoad(AppodealAds.Unity.Api.Appodeal.REWARDED_VIDEO);
+            Assert.True(Game.AdsManager.InitiateVideo("tip.element.item"));
+            Game.AdsManager.onRewardedVideoClosed(false);
+            PlayerLoop.Frames(1);
+            Assert.Equal(new[] {"failed Ads tip.element.item"}, answers);
+        }
+        finally
+        {
+            AppodealAds.Unity.Api.Appodeal.setRewardedVideoCallbacks(Game.AdsManager);
+            AppDelegate.OnApplicationProcessPayment -= paid;
+            AppDelegate.OnApplicationProcessPaymentFailed -= failed;
+        }
+    }
 }
 
 /// <summary>

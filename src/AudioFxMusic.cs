@@ -9,6 +9,11 @@ public class AudioFxMusic : MonoBehaviour
         AppDelegate.OnApplicationReady += OnApplicationReady;
     }
 
+    private void OnDestroy()
+    {
+        AppDelegate.OnApplicationReady -= OnApplicationReady;
+    }
+
     private void OnApplicationReady()
     {
         if (Game.Settings.Music) Play();

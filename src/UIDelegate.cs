@@ -81,6 +81,11 @@ public class UIDelegate : MonoBehaviour
         AppDelegate.OnApplicationProcessAchievement += processAchievementHandler;
     }
 
+    private void OnDestroy()
+    {
+        AppDelegate.OnApplicationReady -= OnApplicationReady;
+    }
+
     static void OnApplicationProcessAchievement(Achievement achievement)
     {
         Main.Dispatch(

@@ -75,4 +75,15 @@ public class StartupTests
         Assert.Contains("Application is terminate.", steps[6]);
         Assert.Equal(7, steps.Length);
     }
+
+    [Fact]
+    public void ADestroyedUIDelegateNoLongerAnswersTheReadyEvent()
+    {
+        AssetBundleManager.Init();
+        var destroyed = new UnityEngine.GameObject("UIDelegate").AddComponent<UIDelegate>();
+        UnityEngine.Object.Destroy(destroyed.gameObject);
+        UnityEngine.PlayerLoop.Frames(1);
+        AppDelegate.ApplicationDidBecomeActive().MoveNext();
+        Assert.Null(destroyed.Window);
+    }
 }

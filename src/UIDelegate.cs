@@ -36,48 +36,55 @@ public class UIDelegate : MonoBehaviour
         // its own window-creation handler.
         AppDelegate.OnApplicationReady +=     OnApplicationReady;
 
-        // Each handler is built only on first Awake; later Awakes add the same static delegate
-        // again without removing it, so each event would then dispatch once per Awake.
+        // Each handler is built only on first Awake; each Awake removes the same static delegate
+        // before adding it, so each event dispatches once however many times Awake runs.
         if (terminateHandler == null)
         {
             terminateHandler = new ApplicationTerminate(OnApplicationTerminate);
         }
+        AppDelegate.OnApplicationTerminate    -= terminateHandler;
         AppDelegate.OnApplicationTerminate    += terminateHandler;
 
         if (backButtonHandler == null)
         {
             backButtonHandler = new ApplicationBackButton(OnApplicationBackButton);
         }
+        AppDelegate.OnApplicationBackButton   -= backButtonHandler;
         AppDelegate.OnApplicationBackButton   += backButtonHandler;
 
         if (processPaymentHandler == null)
         {
             processPaymentHandler = new ApplicationProcessPayment(OnApplicationProcessPayment);
         }
+        AppDelegate.OnApplicationProcessPayment -= processPaymentHandler;
         AppDelegate.OnApplicationProcessPayment += processPaymentHandler;
 
         if (processPaymentFailedHandler == null)
         {
             processPaymentFailedHandler = new ApplicationProcessPaymentFailed(OnApplicationProcessPaymentFailed);
         }
+        AppDelegate.OnApplicationProcessPaymentFailed -= processPaymentFailedHandler;
         AppDelegate.OnApplicationProcessPaymentFailed += processPaymentFailedHandler;
 
         if (endDownloadBundleHandler == null)
         {
             endDownloadBundleHandler = new ApplicationStartDownloadBundle(OnApplicationEndDownloadBundle);
         }
+        AppDelegate.OnApplicationEndDownloadBundle -= endDownloadBundleHandler;
         AppDelegate.OnApplicationEndDownloadBundle += endDownloadBundleHandler;
 
         if (startDownloadBundleHandler == null)
         {
             startDownloadBundleHandler = new ApplicationStartDownloadBundle(OnApplicationStartDownloadBundle);
         }
+        AppDelegate.OnApplicationStartDownloadBundle -= startDownloadBundleHandler;
         AppDelegate.OnApplicationStartDownloadBundle += startDownloadBundleHandler;
 
         if (processAchievementHandler== null)
         {
             processAchievementHandler = new ApplicationProcessAchievement(OnApplicationProcessAchievement);
         }
+        AppDelegate.OnApplicationProcessAchievement -= processAchievementHandler;
         AppDelegate.OnApplicationProcessAchievement += processAchievementHandler;
     }
 

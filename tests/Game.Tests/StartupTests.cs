@@ -77,6 +77,15 @@ public class StartupTests
     }
 
     [Fact]
+    public void ASecondUIDelegateLeavesOneDismissABackButtonPress()
+    {
+        var steps = SceneRun.Steps(SceneRun.Play("add UIDelegate\nclick Welcome/Play\nkey escape\nshow\n", SceneRun.AfterTutorial()));
+        Assert.Single(Regex.Matches(steps[3], @"NavigationActions\+Dismiss"));
+        Assert.Contains("      MainScreenController\n", steps[4]);
+        Assert.DoesNotContain("ConfirmMessageDialogController", steps[4]);
+    }
+
+    [Fact]
     public void ADestroyedUIDelegateNoLongerAnswersTheReadyEvent()
     {
         AssetBundleManager.Init();

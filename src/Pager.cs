@@ -47,7 +47,7 @@ public class Pager: ScrollSnap
 		_indexer.Clear ();
 
 		int num = DataSource.NumberOfPagesInPager (this);
-		for(int i = 0; i <= num; i++)
+		for(int i = 0; i < num; i++)
 		{
 			MonoBehaviour cell = DataSource.GetCellForPager(this, i);
 

@@ -196,4 +196,25 @@ public class FrameworkTests
         Assert.Equal(4, screen.Selected.id);
         Close(navigation);
     }
+
+    /// <summary>A pager's data source of two keyed pages.</summary>
+    class TwoPages : IPagerDataSource
+    {
+        readonly Text[] pages = {new GameObject("First").AddComponent<Text>(), new GameObject("Second").AddComponent<Text>()};
+
+        public int NumberOfPagesInPager(Pager pager) { return pages.Length; }
+        public string GetPageKeyCode(Pager pager, int index) { return pages[index].name; }
+        public MonoBehaviour GetCellForPager(Pager pager, int index) { return pages[index]; }
+    }
+
+    [Fact]
+    public void APagerTakesEachPageOfItsDataSourceOnce()
+    {
+        var pager = new GameObject("Pager").AddComponent<Pager>();
+        pager.DataSource = new TwoPages();
+        pager.ReloadData();
+        Assert.Equal(1, pager.GetLastIndex());
+        Assert.Equal(new[] {"First", "Second"}, pager.GetKeyCodes());
+        Object.Destroy(pager.gameObject);
+    }
 }

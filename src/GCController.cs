@@ -84,7 +84,7 @@ public class GCController : MonoBehaviour
 		case 305:
 			return "advanceddesignerusa";
 		case 306:
-			return "wolverine";
+			return "westernfront";
 		default:
 			return string.Empty;
 		}

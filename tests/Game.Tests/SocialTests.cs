@@ -84,6 +84,20 @@ public class SocialTests : IDisposable
     }
 
     [Fact]
+    public void EachUsaAchievementReachesThePlatformUnderItsOwnId()
+    {
+        Start();
+        var printed = Printed(() =>
+        {
+            SocialManager.Main.Authenticate();
+            SocialManager.Main.UnlockAchievement(303);
+            SocialManager.Main.UnlockAchievement(306);
+        });
+        Assert.Contains("Social: report GPGS_ACHIEVEMENT_WOLVERINE_ID 100", printed);
+        Assert.Contains("Social: report GPGS_ACHIEVEMENT_WESTERN_FRONT_ID 100", printed);
+    }
+
+    [Fact]
     public void TheAccountsTogglesSignInAndOutOfVkAndFacebook()
     {
         var steps = SceneRun.Steps(SceneRun.Play("click Welcome/Settings\nclick Accounts\nclick VkButton\nclick FbButton\nclick FbButton\n"

@@ -25,9 +25,9 @@ public class MouseControl: IMouseControl
 
 	public void MouseHandler()
 	{
-		// Clicks over UI elements are ignored, so a button press never also reaches world objects
-		// behind it.
-		if (EventSystem.current.IsPointerOverGameObject ()) {
+		// Presses over UI elements are ignored, so a button press never also reaches world objects
+		// behind it; a release there still ends the press on a world object.
+		if (EventSystem.current.IsPointerOverGameObject () && !Input.GetMouseButtonUp (0)) {
 			return;
 		}
 

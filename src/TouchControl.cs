@@ -37,8 +37,9 @@ public class TouchControl: ITouchControl
 				continue;
 			}
       
-			if (EventSystem.current.IsPointerOverGameObject (i - 1)) {
-				// A tracked touch over UI stops handling of every remaining touch for this frame.
+			if (touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled && EventSystem.current.IsPointerOverGameObject (touch.fingerId)) {
+				// A tracked touch over UI stops handling of every remaining touch for this frame,
+				// unless it ends there: its end still frees the finger and ends the press.
 				return;
 			}
 

@@ -64,6 +64,7 @@ public class AssemblyOfTanks: MonoBehaviour {
         foreach (var o in _objects) {
             Destroy(o);
         }
+        _objects.Clear();
     }
 
     protected void StartBuild() {

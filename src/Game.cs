@@ -375,6 +375,7 @@ public static class Game
     {
         return GetTransactions(filter)
             .Select(x => x.Recipe)
+            .Distinct()
             .Select(DataSet.GetRecipeByHash).ToList();
     }
 

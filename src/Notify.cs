@@ -10,6 +10,7 @@ using System.Collections.Generic;
 public class Notify : MonoBehaviour
 {
     private NotifyCell _currentNotify;
+    private int _shownCount;
     public Queue<NotifyItem> Queue = new Queue<NotifyItem> ();
     public float HeightCell = 140;
 
@@ -41,9 +42,11 @@ public class Notify : MonoBehaviour
         t.SetSideDelta(new Vector2 (0, HeightCell));
 
         _currentNotify = notifyCell;
+        // The pool may hand this cell to a later notice, so the count tells whether it is still this one.
+        var shown = ++_shownCount;
         yield return t.DOAnchorPosY(-HeightCell, 0.3f).WaitForCompletion();
         yield return new WaitForSeconds(5f);
-        if (_currentNotify == notifyCell)
+        if (_currentNotify == notifyCell && _shownCount == shown)
         {
             yield return HideNotify();
         }

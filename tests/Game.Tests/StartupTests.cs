@@ -75,4 +75,24 @@ public class StartupTests
         Assert.Contains("Application is terminate.", steps[6]);
         Assert.Equal(7, steps.Length);
     }
+
+    [Fact]
+    public void ASecondUIDelegateLeavesOneDismissABackButtonPress()
+    {
+        var steps = SceneRun.Steps(SceneRun.Play("add UIDelegate\nclick Welcome/Play\nkey escape\nshow\n", SceneRun.AfterTutorial()));
+        Assert.Single(Regex.Matches(steps[3], @"NavigationActions\+Dismiss"));
+        Assert.Contains("      MainScreenController\n", steps[4]);
+        Assert.DoesNotContain("ConfirmMessageDialogController", steps[4]);
+    }
+
+    [Fact]
+    public void ADestroyedUIDelegateNoLongerAnswersTheReadyEvent()
+    {
+        AssetBundleManager.Init();
+        var destroyed = new UnityEngine.GameObject("UIDelegate").AddComponent<UIDelegate>();
+        UnityEngine.Object.Destroy(destroyed.gameObject);
+        UnityEngine.PlayerLoop.Frames(1);
+        AppDelegate.ApplicationDidBecomeActive().MoveNext();
+        Assert.Null(destroyed.Window);
+    }
 }

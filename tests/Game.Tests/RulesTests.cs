@@ -224,26 +224,9 @@ public class RulesTests
             {
                 "failed Ads tip.group.item", "paid Ads tip.element.item", "failed Store tip.group.pack", "paid Store nation.germany.unlock"
             }, answers);
-        }
-        finally
-        {
-            AppDelegate.OnApplicationProcessPayment -= paid;
-            AppDelegate.OnApplicationProcessPaymentFailed -= failed;
-        }
-    }
 
-    [Fact]
-    public void ARewardedVideoClosedBeforeItsEndIsAnsweredUnpaid()
-    {
-        Start();
-        var answers = new List<string>();
-        ApplicationProcessPayment paid = (provider, id) => answers.Add("paid " + provider + " " + id);
-        ApplicationProcessPaymentFailed failed = (provider, id, reason, message) => answers.Add("failed " + provider + " " + id);
-        AppDelegate.OnApplicationProcessPayment += paid;
-        AppDelegate.OnApplicationProcessPaymentFailed += failed;
-        try
-        {
             // The video plays with the SDK's calls held back, then the player closes it before its end.
+            answers.Clear();
             AppodealAds.Unity.Api.Appodeal.setRewardedVideoCallbacks(null);
             AppodealAds.Unity.Api.Appodeal.StandInLoad(AppodealAds.Unity.Api.Appodeal.REWARDED_VIDEO);
             Assert.True(Game.AdsManager.InitiateVideo("tip.element.item"));

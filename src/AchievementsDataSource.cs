@@ -4,8 +4,6 @@ public class AchievementsDataSource
 {
 	public static List<Achievement> GetData()
 	{
-        var achievementsSet = Game.AchievementsSet;
-        var all = achievementsSet.GetAllAchievements();
-        return all;
+        return Game.AchievementsSet.GetAllAchievements();
 	}
 }

@@ -55,7 +55,6 @@ public class CombinationScreenController : ScreenController {
     var toolbar = this.AddToolbarBar<BorderButtonToolbar>();
 
     {
-			var i = 0;
 			// Sharing features only the first result, so results must not be empty.
 			var share = new NavigationActions.Present {
 				Animate = true,
@@ -72,7 +71,7 @@ public class CombinationScreenController : ScreenController {
       // Exactly one of the two OK buttons is visible: the plain one when no close callback exists,
       // and the one that runs the callback otherwise.
       toolbar
-        .AddItem(ToolbarItem.Create((ToolbarItemType)(i + 0), share, "@screen.game.button.share"), visible: true)
+        .AddItem(ToolbarItem.Create(ToolbarItemType.GreenButton, share, "@screen.game.button.share"), visible: true)
         .AddItem(ToolbarItem.Create(ToolbarItemType.GreyButton, "@screen.game.button.ok"), visible: options.OnClose == null)
         .AddItem(ToolbarItem.Create(ToolbarItemType.GreyButton, options.OnClose, "@screen.game.button.ok"), visible: options.OnClose != null);
 

@@ -34,8 +34,8 @@ public class Alphabet : MonoBehaviour {
     /// </summary>
     public void Init() {
         var abc = GetAbc(_locale);
-        var contain = GetComponent<ScrollRect>().content;
-        contain.RemoveAllChild();
+        var content = GetComponent<ScrollRect>().content;
+        content.RemoveAllChild();
 
         foreach (var item in abc) {
             var cell = Instantiate(ReusableCell);
@@ -45,7 +45,7 @@ public class Alphabet : MonoBehaviour {
             cell.Interactable = VerifyChar(item);
             cell.OnPointerClick = HandlerSelectedChar;
             cell.Label.text = item.ToString();
-            cell.transform.SetParent(contain, false);
+            cell.transform.SetParent(content, false);
         }
     }
 

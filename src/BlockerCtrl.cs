@@ -32,9 +32,9 @@ public class BlockerCtrl : MonoBehaviour {
 
         List<Button> list = new List<Button>();
 
-        foreach (Transform transform in transform)
+        foreach (Transform child in transform)
         {
-            Button btn = transform.gameObject.AddComponent<Button>();
+            Button btn = child.gameObject.AddComponent<Button>();
             btn.onClick.AddListener(onClick);
             list.Add(btn);
         }

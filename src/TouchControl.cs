@@ -57,9 +57,9 @@ public class TouchControl: ITouchControl
 				if (!activeObject)
 					return;
 				
-				GameObject obgect = getTouchedObject (touch.position);
+				GameObject touchedObject = getTouchedObject (touch.position);
 				activeObject.SendMessage ("OnTouchUp",SendMessageOptions.DontRequireReceiver);
-				if (obgect == activeObject) {
+				if (touchedObject == activeObject) {
 					activeObject.SendMessage ("OnTouchRelease",SendMessageOptions.DontRequireReceiver);
 				}
 				activeObject = null;

@@ -45,11 +45,11 @@ namespace ru.cyvomex.tanks.audio
         {
             get
             {
-                foreach (AudioSource as1 in this._poolAudioSource)
+                foreach (AudioSource source in this._poolAudioSource)
                 {
-                    if (!as1.isPlaying)
+                    if (!source.isPlaying)
                     {
-                        return as1;
+                        return source;
                     }
                 }
                 return this.incrementAudioSource();
@@ -83,11 +83,11 @@ namespace ru.cyvomex.tanks.audio
         {
             GameObject gameObjectTmp = new GameObject("AudioFxSound");
             gameObjectTmp.transform.parent = transform;
-            AudioSource as1 = gameObjectTmp.AddComponent<AudioSource>();
+            AudioSource source = gameObjectTmp.AddComponent<AudioSource>();
             // Every pooled source plays at a quarter volume.
-            as1.volume = 0.25f;
-            this._poolAudioSource.Add(as1);
-            return as1;
+            source.volume = 0.25f;
+            this._poolAudioSource.Add(source);
+            return source;
         }
 
         #region call

@@ -58,20 +58,20 @@ namespace ru.cyvomex.tanks.datahelpers
 			{
 				// Stored as "music:1;sound:0;". Unknown keys are ignored, and a parse error keeps
 				// the values read so far, with the rest at their defaults.
-				string @string = PlayerPrefs.GetString(PLAYER_PREFS_KEY_SETTING, string.Empty);
-				string[] array = @string.Split(';');
-				foreach (string text in array)
+				string stored = PlayerPrefs.GetString(PLAYER_PREFS_KEY_SETTING, string.Empty);
+				string[] entries = stored.Split(';');
+				foreach (string entry in entries)
 				{
-					if (text.Length > 0)
+					if (entry.Length > 0)
 					{
-						string[] array2 = text.Split(':');
-						if (array2[0].Equals("music"))
+						string[] pair = entry.Split(':');
+						if (pair[0].Equals("music"))
 						{
-							_isMusic = array2[1].Equals("1");
+							_isMusic = pair[1].Equals("1");
 						}
-						else if (array2[0].Equals("sound"))
+						else if (pair[0].Equals("sound"))
 						{
-							_isSound = array2[1].Equals("1");
+							_isSound = pair[1].Equals("1");
 						}
 					}
 				}

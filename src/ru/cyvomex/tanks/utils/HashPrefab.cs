@@ -59,14 +59,14 @@ namespace ru.cyvomex.tanks.utils
         {
           string key = null;
           int oldest = 0;
-          foreach(KeyValuePair<string, HashItem> hasItem in hash)
+          foreach(KeyValuePair<string, HashItem> entry in hash)
           {
-            HashItem deb = hasItem.Value;
+            HashItem item = entry.Value;
             // key == null forces the first entry to be taken, because stamps start far below 0.
-            if(key == null || oldest > deb.stamp)
+            if(key == null || oldest > item.stamp)
             {
-              key = hasItem.Key;
-              oldest = deb.stamp;
+              key = entry.Key;
+              oldest = item.stamp;
             }
           }
 

@@ -18,11 +18,11 @@ namespace ru.cyvomex.tanks.utils
     /// </summary>
     public static void setVisible(RectTransform parent, bool isVisible)
     {
-      MaskableGraphic grath = parent.GetComponent<MaskableGraphic>();
+      MaskableGraphic graphic = parent.GetComponent<MaskableGraphic>();
       // enabled is written only when it actually changes.
-      if (grath != null && isVisible != grath.enabled)
+      if (graphic != null && isVisible != graphic.enabled)
       {
-        grath.enabled = isVisible;
+        graphic.enabled = isVisible;
       }
 
       foreach(RectTransform child in parent)

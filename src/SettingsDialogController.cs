@@ -13,7 +13,7 @@ public class SettingsDialogController : FluxDialogController
             header.SetText("@dialog.setting.setting");
         }
         {
-            var child = AddChild<Settings>();
+            AddChild<Settings>();
         }
         {
             var toolbar = AddToolbarBar<ButtonToolbar>();

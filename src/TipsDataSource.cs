@@ -7,7 +7,7 @@ public class TipsDataSource
     {
         // Ads is offered only when the balance is zero and the video reward is not cooling down,
         // so a player with 3 tips left sees only Buy. Badge shows the current balance.
-        var result = new[] {
+        return new[] {
             new TipCellItem {
                 Hint = Hints.TipElement,
                 AdsReward = Rewards.AdsTipElement,
@@ -45,6 +45,5 @@ public class TipsDataSource
                 Badge = Game.HintsContainer.GetBalance (Hints.TipCombination),
             },
         };
-        return result;
     }
 }

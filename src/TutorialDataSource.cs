@@ -27,7 +27,7 @@ public static class TutorialDataSource
         var e = Game.DataSet.GetElementById(kIdb3);
         // Push to Nations appears twice in the script. The commit and dismiss are grouped so they
         // dispatch as one step, and the tutorial finishes by using a combination tip.
-        var result = new IAction[] {
+        return new IAction[] {
             new NavigationActions.Push {Animate = true, Target = ScreenTypes.Nations,},
             new NavigationActions.Push {Animate = true, Target = ScreenTypes.Nations,},
             new NationActions.Play {Country = country},
@@ -56,6 +56,5 @@ public static class TutorialDataSource
                 new HintsActions.Use {Hint = Hints.TipCombination}
             ),
 		};
-		return result;
     }
 }

@@ -34,7 +34,7 @@ public class TutorialMiddleware : IMiddleware
                 // A match still counts as blocked when TutorialStep is 0, yet the script moves on
                 // anyway.
                 flag = TutorialService.TutorialStep > 0;
-                var t = _scheme.Dequeue();
+                _scheme.Dequeue();
                 TutorialService.NextTutorial();
                 
             }

@@ -170,8 +170,7 @@ public class UIDelegate : MonoBehaviour
             new NotifyActions.Ready()
         );
 
-        // The ternary already yields a ScreenTypes value, so the cast does not change it.
-        ScreenTypes target = (ScreenTypes)(ShouldViewGdprScreen() ? ScreenTypes.SplashScreenGdpd : ScreenTypes.SplashScreen);
+        ScreenTypes target = ShouldViewGdprScreen() ? ScreenTypes.SplashScreenGdpd : ScreenTypes.SplashScreen;
 
         Main.Dispatch(
             new NavigationActions.Create() { Animate = true, Window = Window, Target = target }

@@ -42,14 +42,12 @@ public class WwwDownloader : CustomYieldInstruction
         }
     }
 
-    private static IEnumerator Send(DownloadRequest d)
+    private static IEnumerator Send(DownloadRequest request)
     {
-        var request = d.Url;
-
-        var www = new WWW(Uri.EscapeUriString(request));
+        var www = new WWW(Uri.EscapeUriString(request.Url));
         yield return www;
-        d.DownloadResult = www;
-        if (d.OnFinished != null) d.OnFinished(d);
+        request.DownloadResult = www;
+        if (request.OnFinished != null) request.OnFinished(request);
     }
 
     public override bool keepWaiting

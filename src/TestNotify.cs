@@ -4,14 +4,14 @@ public class TestNotify : MonoBehaviour
 {
     private void Awake()
     {
-        var achievements = Game.GetAllUnlockableAchievements().PickRandom();
+        var achievement = Game.GetAllUnlockableAchievements().PickRandom();
         Flux.Main.Dispatch(new NotifyActions.Show
         {
             NotifyItem = new NotifyItem
             {
-                Picture = achievements.PictureKey,
-                Title = achievements.LocalizedName,
-                Description = achievements.LocalizedAbout
+                Picture = achievement.PictureKey,
+                Title = achievement.LocalizedName,
+                Description = achievement.LocalizedAbout
             }
         });
     }

@@ -28,17 +28,17 @@ public class TutorialMiddleware : IMiddleware
             Debug.LogFormat("{0} expected {1}",action, _scheme.Peek());
             // Struct actions compare field by field, so the payload must match the scripted one
             // too.
-            var flag = action.Equals(_scheme.Peek());
-            if (flag)
+            var pass = action.Equals(_scheme.Peek());
+            if (pass)
             {
                 // A match still counts as blocked when TutorialStep is 0, yet the script moves on
                 // anyway.
-                flag = TutorialService.TutorialStep > 0;
+                pass = TutorialService.TutorialStep > 0;
                 _scheme.Dequeue();
                 TutorialService.NextTutorial();
                 
             }
-            return flag;
+            return pass;
 
         }
         return true;

@@ -40,11 +40,11 @@ public class MouseControl: IMouseControl
 		} else if(Input.GetMouseButtonUp(0)) {
 			if (!activeObject)
 				return;
-			GameObject obgect = getTouchedObject ();
+			GameObject touchedObject = getTouchedObject ();
 			// OnTouchUp goes to the pressed object wherever the button is released. OnTouchRelease
 			// is sent only when the release lands on that same object.
 			activeObject.SendMessage ("OnTouchUp",SendMessageOptions.DontRequireReceiver);
-			if (obgect == activeObject) {
+			if (touchedObject == activeObject) {
 				activeObject.SendMessage ("OnTouchRelease",SendMessageOptions.DontRequireReceiver);
 			}
 			activeObject = null;

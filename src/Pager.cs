@@ -46,8 +46,8 @@ public class Pager: ScrollSnap
 
 		_indexer.Clear ();
 
-		int num = DataSource.NumberOfPagesInPager (this);
-		for(int i = 0; i < num; i++)
+		int pageCount = DataSource.NumberOfPagesInPager (this);
+		for(int i = 0; i < pageCount; i++)
 		{
 			MonoBehaviour cell = DataSource.GetCellForPager(this, i);
 
@@ -147,7 +147,7 @@ public static class PagerExtensions
 	/// </summary>
 	public static BarItemSegments CreateBarItem(this Pager target)
 	{
-		var segments = (BarItemSegments) BarItem.CreateSegments();
+		var segments = BarItem.CreateSegments();
 
 		segments.SetSegments(CreateSegments(target));
 

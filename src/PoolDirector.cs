@@ -17,7 +17,7 @@ public class PoolDirector {
     var type  = typeof(T);
     var index = 0;
 
-    if (List.TryGetValue(type, out index)) {
+    if (PoolIds.TryGetValue(type, out index)) {
       return PoolManager.Get(index).transform;
     } else {
       return null;
@@ -31,7 +31,7 @@ public class PoolDirector {
     var type  = typeof(T);
     var index = 0;
 
-    if (List.TryGetValue(type, out index)) {
+    if (PoolIds.TryGetValue(type, out index)) {
       return PoolManager.Get(index).GetComponent<T>();
     } else {
       return default(T);
@@ -51,7 +51,7 @@ public class PoolDirector {
 
   //////////////////////////////////////////////////////////////////////////////////////////////////////////////////////
 
-  private static readonly Dictionary<Type, int> List = new Dictionary<Type, int> {
+  private static readonly Dictionary<Type, int> PoolIds = new Dictionary<Type, int> {
     { typeof(ElementCell),      (int)PoolItemType.Element     },
     { typeof(GroupCell),        (int)PoolItemType.Group       },
     { typeof(EmptyElementCell), (int)PoolItemType.EmptyButton },

@@ -243,8 +243,7 @@ public static class Game
     public static CountryReadyState GetCountryReadyState(int countrId)
     {
         // When BundleTask.Check returns true, the country is reported as NeedDownload.
-        var state = BundleTask.Check(GetCountryById(countrId)) ? CountryReadyState.NeedDownload : CountryReadyState.Ready;
-        return state;
+        return BundleTask.Check(GetCountryById(countrId)) ? CountryReadyState.NeedDownload : CountryReadyState.Ready;
     }
 
     public static CountryLockableState GetCountryLockableState(int countrId)
@@ -392,22 +391,22 @@ public static class Game
         return GetTransactions().Any(x => x.Recipe == hashCode);
     }
     
-    public static bool IsOpenedElement(int a)
+    public static bool IsOpenedElement(int elementId)
     {
-        return GetTransactions().Any(x => x.Element == a);
+        return GetTransactions().Any(x => x.Element == elementId);
     }
 
-    public static long TimeOpenedElement(int a)
+    public static long TimeOpenedElement(int elementId)
     {
-        var elem = GetTransactions().FirstOrDefault(x => x.Element == a);
+        var transaction = GetTransactions().FirstOrDefault(x => x.Element == elementId);
         // Returns 0 when the element has never been opened. Otherwise it returns the day index of
         // the first matching transaction.
-        return elem?.Time ?? 0;
+        return transaction?.Time ?? 0;
     }
 
-    public static bool IsOpenedGroup(int a)
+    public static bool IsOpenedGroup(int groupId)
     {
-        return GetTransactions().Any(x => x.Group == a);
+        return GetTransactions().Any(x => x.Group == groupId);
     }
 
     public static IEnumerable<HistoryContainer.Transaction> GetTransactions(int filter = -1)
@@ -535,7 +534,7 @@ public static class Game
 
         // Both hint flags are read before any check, because each branch depends on a different
         // flag.
-        var isShowFinalElement = HintsContainer.IsActive(Hints.BorderNoReaction);
+        var showNoReaction = HintsContainer.IsActive(Hints.BorderNoReaction);
         var showFinalElement =  HintsContainer.IsActive(Hints.BorderFinalElements);
         var source = GetAvailableRecipesByElement(elementId);
         
@@ -548,7 +547,7 @@ public static class Game
         }
 
         // With BorderNoReaction inactive, elements that can still be combined get no border.
-        if (!isShowFinalElement)
+        if (!showNoReaction)
         {
             return ElementBorderType.Empty;
         }

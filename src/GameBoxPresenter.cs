@@ -62,15 +62,15 @@ public class GameBoxPresenter :
                 {
                     // The dragged item and the drop target are ordered by this board's side, so
                     // the delegate always receives the left board's pair first.
-                    var x = Game.CreatePairGroupElement(item.id);
-                    var y = Game.CreatePairGroupElement(drop.id);
+                    var draggedPair = Game.CreatePairGroupElement(item.id);
+                    var targetPair = Game.CreatePairGroupElement(drop.id);
                     if (Side == Side.Left)
                     {
-                        Delegate.DidDrop(this, x, y);
+                        Delegate.DidDrop(this, draggedPair, targetPair);
                     }
                     else
                     {
-                        Delegate.DidDrop(this, y, x);
+                        Delegate.DidDrop(this, targetPair, draggedPair);
                     }
                 }, item)
                 .SetDragOverHandle((target, drop) =>
@@ -115,8 +115,8 @@ public class GameBoxPresenter :
             return ParepareTransform(cell, index);
         }
 
-        Transform cell2 = PoolDirector.Main.Instantiate<EmptyElementCell>();
-        return ParepareTransform(cell2, index);
+        Transform emptyCell = PoolDirector.Main.Instantiate<EmptyElementCell>();
+        return ParepareTransform(emptyCell, index);
     }
 
     public void UpdateOnSelection(ComponentElement selected, ComponentElement item, Transform value)

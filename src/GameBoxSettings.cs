@@ -30,30 +30,30 @@ public class GameBoxSettings
 	/// </summary>
 	public static GameBoxSettings Create (Country country, Side side, Transform container, GameBoxPresenter.IDelegate assistant)
 	{
-		return new GameBoxSettings (delegate(GameBoxSettings obj) {
-			obj.Country = country;
-			obj.Selected = null;
+		return new GameBoxSettings (delegate(GameBoxSettings settings) {
+			settings.Country = country;
+			settings.Selected = null;
 			// The stock must exist before the presenters are built, because they read its Element
 			// and Group entries.
-			obj.Geometry = GameBoxSettings.CreateStock (side);
-			obj.Elements = new GameBoxSettings.ElementsStorageType
+			settings.Geometry = GameBoxSettings.CreateStock (side);
+			settings.Elements = new GameBoxSettings.ElementsStorageType
 			{
 				Delegate = new GameBoxPresenter
 				{
 					Side = side,
 					Delegate = assistant,
 					Container = container,
-					Geometry = obj.Geometry.Element
+					Geometry = settings.Geometry.Element
 				}
 			};
-			obj.Groups = new GameBoxSettings.GroupsStorageType
+			settings.Groups = new GameBoxSettings.GroupsStorageType
 			{
 				Delegate = new GameBoxPresenter
 				{
 					Side = side,
 					Delegate = assistant,
 					Container = container,
-					Geometry = obj.Geometry.Group
+					Geometry = settings.Geometry.Group
 				}
 			};
 		});

@@ -44,8 +44,8 @@ public class GameBoxStorage<T, TU> : IEnumerable<KeyValuePair<T, TU>>
 		// Each item is matched against the previous keys, so kept items reuse their value and are
 		// not rebuilt.
 		IEnumerable<ListDiff.Diff<T>> diffs = ListDiff.ListDiff.Compare<T>(this._keys, items, null);
-		List<T> list = new List<T>();
-		Dictionary<T, TU> dictionary = new Dictionary<T, TU>();
+		List<T> keys = new List<T>();
+		Dictionary<T, TU> pairs = new Dictionary<T, TU>();
 		foreach (ListDiff.Diff<T> diff in diffs)
 		{
 			switch (diff.Operation)
@@ -55,27 +55,27 @@ public class GameBoxStorage<T, TU> : IEnumerable<KeyValuePair<T, TU>>
 				{
 					// The index passed is the item's position in the new list so far. An item
 					// whose value comes back null is left out of the storage.
-					TU value = this.Delegate.Instantiate(inserted, list.Count);
+					TU value = this.Delegate.Instantiate(inserted, keys.Count);
 					if (value != null)
 					{
-						dictionary.Add(inserted, value);
-						list.Add(inserted);
+						pairs.Add(inserted, value);
+						keys.Add(inserted);
 					}
 				}
 				break;
 			case ListDiff.Operation.Equal:
 				foreach (T kept in diff.Items)
 				{
-					TU value2;
+					TU keptValue;
 					// A kept item with no stored value (its earlier Instantiate returned null)
 					// stays out.
-					if (!this._pairs.TryGetValue(kept, out value2))
+					if (!this._pairs.TryGetValue(kept, out keptValue))
 					{
 						continue;
 					}
 					// Add throws if the new list holds the same item twice.
-					dictionary.Add(kept, value2);
-					list.Add(kept);
+					pairs.Add(kept, keptValue);
+					keys.Add(kept);
 				}
 				break;
 			case ListDiff.Operation.Delete:
@@ -90,8 +90,8 @@ public class GameBoxStorage<T, TU> : IEnumerable<KeyValuePair<T, TU>>
 		}
 		// Keys and pairs are swapped together, so the enumerator always finds every key in the
 		// dictionary.
-		this._keys = list;
-		this._pairs = dictionary;
+		this._keys = keys;
+		this._pairs = pairs;
 	}
 
 	public void UpdateOnSelection(ComponentElement element)

@@ -41,12 +41,11 @@ public class GeometryElement : IGeometry
 	public virtual Vector3 GetTranslateAtIndex(int index)
 	{
 		Vector2 positionbyIndex = this.GetPositionbyIndex(index);
-		Vector3 result = new Vector3
+		return new Vector3
 		{
 			x = (this.Side != Side.Left) ? (-positionbyIndex.x) : positionbyIndex.x,
 			y = positionbyIndex.y
 		};
-		return result;
 	}
 
 	public Vector3 GetScaleAtIndex(int index)

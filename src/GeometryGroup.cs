@@ -57,7 +57,7 @@ public class GeometryGroup : IGeometry
 			return;
 		}
 		float orthographicSize = Camera.main.orthographicSize;
-		Vector2 vector = new Vector2
+		Vector2 screenSize = new Vector2
 		{
 			y = orthographicSize * 2f,
 			x = orthographicSize * 2f * Camera.main.aspect
@@ -65,17 +65,17 @@ public class GeometryGroup : IGeometry
 		Bounds bounds = this.GetBounds(count);
 		// Shifting by minus the bounds centre centres the grid, then it is pushed by its
 		// half-width plus a quarter-screen gap to the left or right.
-		Vector3 vector2 = -bounds.center;
-		Vector2 vector3 = new Vector2
+		Vector3 centering = -bounds.center;
+		Vector2 gap = new Vector2
 		{
-			x = vector.x / 4f - bounds.extents.x
+			x = screenSize.x / 4f - bounds.extents.x
 		};
-		Vector3 vector4 = new Vector3
+		Vector3 sideShift = new Vector3
 		{
-			x = ((this._side == Side.Left) ? (-bounds.extents.x - this._layout.offsetRight - vector3.x) : (bounds.extents.x + this._layout.offsetRight + vector3.x)),
+			x = ((this._side == Side.Left) ? (-bounds.extents.x - this._layout.offsetRight - gap.x) : (bounds.extents.x + this._layout.offsetRight + gap.x)),
 			y = this._layout.offsetTop
 		};
-		this._offset = vector2 + vector4;
+		this._offset = centering + sideShift;
 	}
 
 	private Vector3 GetTranslateAtIndex(int index, Vector3 offset)
@@ -88,8 +88,8 @@ public class GeometryGroup : IGeometry
 		GeometryGroup.Hex hex = this._hexParameter * this.GetScaleAtIndex(index);
 		return new Vector3
 		{
-			x = (float)positionInLayout.q * hex.Width + (float)(positionInLayout.r % 2) * hex.Width / 2f,
-			y = -1f * (hex.Height1 + hex.Height2) * (float)positionInLayout.r
+			x = positionInLayout.q * hex.Width + (positionInLayout.r % 2) * hex.Width / 2f,
+			y = -1f * (hex.Height1 + hex.Height2) * positionInLayout.r
 		} + offset;
 	}
 

@@ -24,18 +24,18 @@ public class GlossaryElementCell : TableViewCell
 	/// </summary>
 	public float MeasurementHeight(float widthCell, string caption, string brief)
 	{
-		float num = ImageLayoutElement.minHeight + (float)HorizontalLayoutGroup.padding.vertical;
+		float imageHeight = ImageLayoutElement.minHeight + HorizontalLayoutGroup.padding.vertical;
 		float preferredWidth = ImageLayoutElement.preferredWidth;
-		float width = widthCell - preferredWidth - (float)HorizontalLayoutGroup.padding.horizontal - HorizontalLayoutGroup.spacing;
+		float width = widthCell - preferredWidth - HorizontalLayoutGroup.padding.horizontal - HorizontalLayoutGroup.spacing;
 		TextGenerator textGenerator = new TextGenerator();
 		// Unlimited height lets the text wrap freely at the computed width.
-		Vector2 vector = new Vector2(width, float.MaxValue);
-		TextGenerationSettings generationSettings = this.Caption.GetGenerationSettings(vector);
-		TextGenerationSettings generationSettings2 = this.Brief.GetGenerationSettings(vector);
-		float num2 = (float)HorizontalLayoutGroup.padding.vertical + (float)DescibeLayoutGroup.padding.vertical;
-		num2 += textGenerator.GetPreferredHeight(caption, generationSettings);
-		num2 += DescibeLayoutGroup.spacing;
-		num2 += textGenerator.GetPreferredHeight(brief, generationSettings2);
-		return Mathf.Max(num2, num);
+		Vector2 textExtents = new Vector2(width, float.MaxValue);
+		TextGenerationSettings captionSettings = this.Caption.GetGenerationSettings(textExtents);
+		TextGenerationSettings briefSettings = this.Brief.GetGenerationSettings(textExtents);
+		float textHeight = HorizontalLayoutGroup.padding.vertical + DescibeLayoutGroup.padding.vertical;
+		textHeight += textGenerator.GetPreferredHeight(caption, captionSettings);
+		textHeight += DescibeLayoutGroup.spacing;
+		textHeight += textGenerator.GetPreferredHeight(brief, briefSettings);
+		return Mathf.Max(textHeight, imageHeight);
 	}
 }

@@ -95,12 +95,12 @@ public class GlossaryTable : TableView, ITableViewDataSource, ITableViewDelegate
 	public void MoveToChar(char ch)
 	{
 		// Only header rows match. An unknown letter leaves the scroll as it is.
-		int num = this._dataSource.FindIndex((GlossaryTable.GlossaryDataCell x) => x.CellType == GlossaryTable.GlossaryDataCellType.Char && x.Char == ch);
-		if (num == -1)
+		int row = this._dataSource.FindIndex((GlossaryTable.GlossaryDataCell x) => x.CellType == GlossaryTable.GlossaryDataCellType.Char && x.Char == ch);
+		if (row == -1)
 		{
 			return;
 		}
-		this.ScrollY = this.GetScrollYForRow(num, true);
+		this.ScrollY = this.GetScrollYForRow(row, true);
 	}
 
 	public int GetNumberOfSections(TableView tableView)

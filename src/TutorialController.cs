@@ -155,9 +155,9 @@ public class TutorialController: MonoBehaviour
 	/// </summary>
 	private void onResultElementsClosed()
 	{
-		GameScreenController gmScrnCtrl = 
+		GameScreenController gameScreen = 
 			(GameScreenController)SceneController.Instance.ActiveScreenController;
-		gmScrnCtrl.GameHolder.ResultElementsContainerController.OnClose -= onResultElementsClosed;
+		gameScreen.GameHolder.ResultElementsContainerController.OnClose -= onResultElementsClosed;
 
 		GroupsClickedHandler onLeftGroupClicked = null;
 
@@ -169,7 +169,7 @@ public class TutorialController: MonoBehaviour
 		elementsBlocker.ShowBlocker(2);
 
 		onLeftGroupClicked = (GroupElementController groupCtrl) => {
-			gmScrnCtrl.GameHolder.LeftRegion.OnSelectGroup -= onLeftGroupClicked;
+			gameScreen.GameHolder.LeftRegion.OnSelectGroup -= onLeftGroupClicked;
 			clearPopup(popupCtrl2);
 
 			if (!startReactionIsCompleted()) {
@@ -180,11 +180,11 @@ public class TutorialController: MonoBehaviour
 				showElementDetailsDialog();
 			}
 		};
-		gmScrnCtrl.GameHolder.LeftRegion.OnSelectGroup += onLeftGroupClicked;
+		gameScreen.GameHolder.LeftRegion.OnSelectGroup += onLeftGroupClicked;
 	}
 
 	private void onActivatedTipToTutorial() {
-		GameScreenController gmScrnCtrl = 
+		GameScreenController gameScreen = 
 			(GameScreenController)SceneController.Instance.ActiveScreenController;
 
 		// The tip step runs only while the player still holds exactly 3 tip items; any other
@@ -215,7 +215,7 @@ public class TutorialController: MonoBehaviour
 		ShowTipsMenuHandler onShowTipsMenu = null;
 		onShowTipsMenu = () => {
 
-			gmScrnCtrl.GameMenuController.OnShowTips -= onShowTipsMenu;
+			gameScreen.GameMenuController.OnShowTips -= onShowTipsMenu;
 			clearPopup(popupCtrl1);
 			elementsBlocker.ClearBlockers();
 
@@ -225,7 +225,7 @@ public class TutorialController: MonoBehaviour
 
 			elementsBlocker.ShowBlocker(9);
 
-			var tipsController = gmScrnCtrl.GameMenuController.TipsController;
+			var tipsController = gameScreen.GameMenuController.TipsController;
 			TipCombinationHandler onTipCombinationHandler = null;
 			onTipCombinationHandler = () => {
 				tipsController.OnTipCombination -= onTipCombinationHandler;
@@ -237,7 +237,7 @@ public class TutorialController: MonoBehaviour
 			tipsController.OnTipCombination += onTipCombinationHandler;
 
 		};
-		gmScrnCtrl.GameMenuController.OnShowTips += onShowTipsMenu;
+		gameScreen.GameMenuController.OnShowTips += onShowTipsMenu;
 	}
 
 	/// <summary>
@@ -314,7 +314,7 @@ public class TutorialController: MonoBehaviour
 		// The same handler serves both regions. With a left element selected, the second-element
 		// hint is shown; otherwise the pair was just used, so the tutorial is torn down and the
 		// handler removed.
-		onElementSelected = (ElementController ElementController) => {
+		onElementSelected = (ElementController elementController) => {
 			ActiveGame game = GameData.Instance.ActiveGame;
 			if (game.SelectedLeftElement != null)
 			{
@@ -367,7 +367,7 @@ public class TutorialController: MonoBehaviour
 	private void enterOnGameScreen()
 	{
 		ActiveGame game = GameData.Instance.ActiveGame;
-		GameScreenController gmscrnCtrl =
+		GameScreenController gameScreen =
 			(GameScreenController)SceneController.Instance.ActiveScreenController;
 		ScreenChangedHandler onExitScreen = null;
 
@@ -380,8 +380,8 @@ public class TutorialController: MonoBehaviour
 			SceneController.Instance.OnScreenChanged -= onExitScreen;
 			// These combination handlers are subscribed in handleGameScreenEnter; removing them
 			// here as well leaves no duplicate subscriptions whichever exit handler runs first.
-			gmscrnCtrl.GameHolder.OnWrongCombination -= wrongCombination;
-			gmscrnCtrl.GameHolder.OnSuccessCombination -= successCombination;
+			gameScreen.GameHolder.OnWrongCombination -= wrongCombination;
+			gameScreen.GameHolder.OnSuccessCombination -= successCombination;
 			clearAllPopups();
 		}; 
 		SceneController.Instance.OnScreenChanged += onExitScreen;
@@ -409,7 +409,7 @@ public class TutorialController: MonoBehaviour
 	/// </summary>
 	private void handleGameScreenEnter()
 	{
-		GameScreenController gmscrnCtrl =
+		GameScreenController gameScreen =
 			(GameScreenController)SceneController.Instance.ActiveScreenController;
 		ScreenChangedHandler onExitScreen = null;
 
@@ -420,13 +420,13 @@ public class TutorialController: MonoBehaviour
 		};
 		onExitScreen = (newActiveScreen) => {
 			SceneController.Instance.OnScreenChanged -= onExitScreen;
-			gmscrnCtrl.GameMenuController.OnShowTips -= onShowTips;
-			gmscrnCtrl.GameHolder.OnWrongCombination -= wrongCombination;
-			gmscrnCtrl.GameHolder.OnSuccessCombination -= successCombination;
+			gameScreen.GameMenuController.OnShowTips -= onShowTips;
+			gameScreen.GameHolder.OnWrongCombination -= wrongCombination;
+			gameScreen.GameHolder.OnSuccessCombination -= successCombination;
 		}; 
-		gmscrnCtrl.GameMenuController.OnShowTips += onShowTips;
-		gmscrnCtrl.GameHolder.OnWrongCombination += wrongCombination;
-		gmscrnCtrl.GameHolder.OnSuccessCombination += successCombination;
+		gameScreen.GameMenuController.OnShowTips += onShowTips;
+		gameScreen.GameHolder.OnWrongCombination += wrongCombination;
+		gameScreen.GameHolder.OnSuccessCombination += successCombination;
 
 		if (GameData.Instance.ActiveGame.ActiveNation == GameData.Instance.USSR) 
 		{
@@ -437,7 +437,7 @@ public class TutorialController: MonoBehaviour
 				if (!GameData.Instance.TutorialIsEnabled()) {
 					onResultElementsClosed();
 				} else {
-					gmscrnCtrl.GameHolder.ResultElementsContainerController.OnClose += onResultElementsClosed;
+					gameScreen.GameHolder.ResultElementsContainerController.OnClose += onResultElementsClosed;
 				}
 			}
 		}

@@ -22,17 +22,17 @@ public class TipElementResult : MonoBehaviour, IHardBtnBack {
 	public void MakeHidden()
 	{
 		// Only direct children change layer, not deeper descendants.
-		foreach (Transform transform in transform)
+		foreach (Transform child in transform)
 		{
-			transform.gameObject.layer = LayerMask.NameToLayer("Hidden");
+			child.gameObject.layer = LayerMask.NameToLayer("Hidden");
 		}
 	}
 
 	public void MakeVisible()
 	{
-		foreach (Transform transform in transform)
+		foreach (Transform child in transform)
 		{
-			transform.gameObject.layer = LayerMask.NameToLayer("Default");
+			child.gameObject.layer = LayerMask.NameToLayer("Default");
 		}
 	}
 

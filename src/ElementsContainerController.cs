@@ -86,9 +86,9 @@ public class ElementsContainerController : MonoBehaviour
 	}
 
 	private void generateElementObjects() {
-		bool isDisplayRoundThree = GameData.Instance.BordersIsEnabled ("border.noreactionnew");
-		bool isDisplayRedLastNew = GameData.Instance.BordersIsEnabled ("border.lastelementnew");
-		bool isDisplayPurpleUnconditionalNew = GameData.Instance.BordersIsEnabled ("border.duplicatenew");
+		bool borderNoReaction = GameData.Instance.BordersIsEnabled ("border.noreactionnew");
+		bool borderLastElement = GameData.Instance.BordersIsEnabled ("border.lastelementnew");
+		bool borderNoDuplicates = GameData.Instance.BordersIsEnabled ("border.duplicatenew");
 		
 		List<ru.cyvomex.tanks.Element> openedElements = this.groupElements.Elements.FindAll(delegate(ru.cyvomex.tanks.Element oFind)
 		{
@@ -127,14 +127,14 @@ public class ElementsContainerController : MonoBehaviour
 			// remaining slots stay empty and relay clicks only, not drags.
 			if (i < openedElements.Count)
 			{
-				elementController.SetElement(openedElements[i], isDisplayRoundThree, isDisplayRedLastNew, isDisplayPurpleUnconditionalNew);
+				elementController.SetElement(openedElements[i], borderNoReaction, borderLastElement, borderNoDuplicates);
 				elementController.OnEndDragging += delegate(ElementController dragged, ElementController dropTarget) {
 					if (OnEndDragging != null)
 						OnEndDragging(dragged, dropTarget);
 				};
-				elementController.OnStartDragging += delegate(ElementController elementController1) {
+				elementController.OnStartDragging += delegate(ElementController dragged) {
 					if (OnStartDragging != null)
-						OnStartDragging(elementController1);
+						OnStartDragging(dragged);
 				};
 			} else {
 				elementController.SetElement(null, false, false, false);

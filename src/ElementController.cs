@@ -296,7 +296,7 @@ public class ElementController : MonoBehaviour
     {
         transform.DORotate(Vector3.zero, 0f);
         // Rotation is reset instantly first, so repeated wrong drops do not pile up tilt.
-        transform.DOPunchRotation(new Vector3(0, 0, 10f), imageHeight, 8, 1);
+        transform.DOPunchRotation(new Vector3(0, 0, 10f), 0.75f, 8, 1);
     }
 
     #endregion
@@ -469,5 +469,5 @@ public class ElementController : MonoBehaviour
     public delegate bool SelectElementHandler(ElementController element);
     public delegate void ReactionEndHandler();
     public delegate void StartDraggingHandler(ElementController element);
-    public delegate void EndDraggingHandler(ElementController srcElement, ElementController srcTarget);
+    public delegate void EndDraggingHandler(ElementController srcElement, ElementController dropTarget);
 }

@@ -100,13 +100,13 @@ namespace ru.cyvomex.tanks.datahelpers
         /// </summary>
         private void loadDataFile()
         {
-            TextAsset a = (TextAsset)Resources.Load("Data/data", typeof(TextAsset));
-            StringReader s = new StringReader(a.text);
-            string o = s.ReadToEnd();
+            TextAsset dataAsset = (TextAsset)Resources.Load("Data/data", typeof(TextAsset));
+            StringReader reader = new StringReader(dataAsset.text);
+            string data = reader.ReadToEnd();
 
-            JSONObject c = new JSONObject(o);
+            JSONObject jsonObj = new JSONObject(data);
 
-            foreach (JSONObject b in c.GetField("nations").list)
+            foreach (JSONObject b in jsonObj.GetField("nations").list)
             {
                 int id = (int)b.GetField("id").n;
                 string picture = b.GetField("picture").str;
@@ -143,11 +143,11 @@ namespace ru.cyvomex.tanks.datahelpers
                     access = NationAccess.Closed;
                 }
 
-                Nation nation = new Nation(nId: id, nPicture: picture, nCost: cost, nAccess: access, nShow: true, nPriority: priority, nStoreLink: store_link);
+                Nation nation = new Nation(Id: id, Picture: picture, Cost: cost, Access: access, IsOpen: true, priority: priority, linkToBundle: store_link);
                 Nations.Add(nation.Id, nation);
             }
 
-            foreach (JSONObject b in c.GetField("groups").list)
+            foreach (JSONObject b in jsonObj.GetField("groups").list)
             {
                 int id = (int)b.GetField("id").n;
                 string picture = b.GetField("picture").str;
@@ -170,7 +170,7 @@ namespace ru.cyvomex.tanks.datahelpers
                 nt.AddGroup(g);
             }
 
-            foreach (JSONObject b in c.GetField("elements").list)
+            foreach (JSONObject b in jsonObj.GetField("elements").list)
             {
                 int Id = (int)b.GetField("id").n;
                 string picture = b.GetField("picture").str;
@@ -195,7 +195,7 @@ namespace ru.cyvomex.tanks.datahelpers
                 }
             }
 
-            foreach (JSONObject b in c.GetField("recipes").list)
+            foreach (JSONObject b in jsonObj.GetField("recipes").list)
             {
                 Element element1 = findElements((int)b.GetField("a").n);
                 Element element2 = findElements((int)b.GetField("b").n);
@@ -263,12 +263,12 @@ namespace ru.cyvomex.tanks.datahelpers
 
         private void loadGroupLayouts()
         {
-            TextAsset a = (TextAsset)Resources.Load("Data/positions", typeof(TextAsset));
-            StringReader s = new StringReader(a.text);
-            string o = s.ReadToEnd();
+            TextAsset dataAsset = (TextAsset)Resources.Load("Data/positions", typeof(TextAsset));
+            StringReader reader = new StringReader(dataAsset.text);
+            string data = reader.ReadToEnd();
 
-            JSONObject c = new JSONObject(o);
-            foreach (JSONObject b in c.list)
+            JSONObject jsonObj = new JSONObject(data);
+            foreach (JSONObject b in jsonObj.list)
             {
                 var layout = new GroupElementLayout((int)b.GetField("count").n);
                 layout.ParsePositions(b.GetField("positions"));

@@ -28,11 +28,11 @@ namespace ru.cyvomex.tanks.datahelpers
 		{
 			try
 			{
-				string @string = PlayerPrefs.GetString(PLAYER_PREFS_KEY_HISTORY, string.Empty);
+				string savedHistory = PlayerPrefs.GetString(PLAYER_PREFS_KEY_HISTORY, string.Empty);
 				List<string> list = new List<string>();
 				// Empty segments are skipped, so a missing key yields an empty list.
-				string[] array = @string.Split(';');
-				foreach (string text in array)
+				string[] entries = savedHistory.Split(';');
+				foreach (string text in entries)
 				{
 					if (text.Length > 0)
 					{
@@ -71,8 +71,8 @@ namespace ru.cyvomex.tanks.datahelpers
 		public void addHistoryCombination(ElementCombination combination)
 		{
 			// Day number from the millisecond clock: 172800000 ms gives day 2.
-			long num = ru.cyvomex.tanks.utils.CurrentMillis.Millis / 86400000;
-			history.Insert(0, new StringBuilder().Append(num).Append(':').Append(combination.componentA.Id).Append(':').Append(combination.componentB.Id)
+			long day = ru.cyvomex.tanks.utils.CurrentMillis.Millis / 86400000;
+			history.Insert(0, new StringBuilder().Append(day).Append(':').Append(combination.componentA.Id).Append(':').Append(combination.componentB.Id)
 				.ToString());
 			// The oldest entries fall off the end once the cap is passed.
 			while (history.Count > MAX_SIZE_HISTORY)
@@ -91,16 +91,16 @@ namespace ru.cyvomex.tanks.datahelpers
 				string text = history[i];
 				try
 				{
-					string[] array = text.Split(':');
-					int num = int.Parse(array[1]);
+					string[] parts = text.Split(':');
+					int elementId = int.Parse(parts[1]);
 					// Only entries whose first element belongs to the active nation are returned.
-					if (activeNation.IsContainsElement(num))
+					if (activeNation.IsContainsElement(elementId))
 					{
 						int[] item = new int[3]
 						{
-							int.Parse(array[0]),
-							num,
-							int.Parse(array[2])
+							int.Parse(parts[0]),
+							elementId,
+							int.Parse(parts[2])
 						};
 						list.Add(item);
 					}

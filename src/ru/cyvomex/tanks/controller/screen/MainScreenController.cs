@@ -30,8 +30,8 @@ namespace ru.cyvomex.tanks.controller.screen {
         public void Show()
         {
             GameObject prefab = Resources.Load<GameObject>("Prefabs/Screen/MainScreen/MainScreenBackground");
-            GameObject obj = Instantiate(prefab);
-            mainScreenBackgroundController = obj.GetComponent<MainScreenBackgroundController>();
+            GameObject background = Instantiate(prefab);
+            mainScreenBackgroundController = background.GetComponent<MainScreenBackgroundController>();
             mainScreenBackgroundController.Show();
 
             Animator anim = GetComponent<Animator>();

@@ -56,22 +56,22 @@ public class ShopScreenController : MonoBehaviour, ru.cyvomex.tanks.controller.s
         foreach (ShopCategoryModel category in categories)
         {
             GameObject panel = Instantiate(panelPrefab);
-            GameObject cT = Instantiate(captionPrefab);
+            GameObject captionGo = Instantiate(captionPrefab);
 
             panel.transform.SetParent(contentContainer, false);
-            cT.transform.SetParent(panel.transform, false);
+            captionGo.transform.SetParent(panel.transform, false);
 
-            Transform titleContainer = cT.transform.FindChild("Text");
+            Transform titleContainer = captionGo.transform.FindChild("Text");
             titleContainer.GetComponent<Text>().text = language.GetTextValue(category.Name);
 
-            GameObject obj;
+            GameObject itemGo;
             int i = 0;
             foreach (ShopItemModel item in category.Items)
             {
-                obj = Instantiate(itemPrefab);
-                obj.transform.SetParent(panel.transform, false);
+                itemGo = Instantiate(itemPrefab);
+                itemGo.transform.SetParent(panel.transform, false);
 
-                ShopItemController controller = obj.GetComponent<ShopItemController>();
+                ShopItemController controller = itemGo.GetComponent<ShopItemController>();
                 controller.ShopItem = item;
 
                 // The last item of each category hides its separator line.

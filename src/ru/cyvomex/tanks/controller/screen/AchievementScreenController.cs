@@ -164,7 +164,7 @@ namespace ru.cyvomex.tanks.controller.screen
             pref.transform.localPosition = Vector3.zero;
             pref.AddComponent<RectTransform>();
 
-            var img = pref.AddComponent<Image>() as Image;
+            var img = pref.AddComponent<Image>();
             img.sprite = sprite;
             img.preserveAspect = true;
 
@@ -182,7 +182,7 @@ namespace ru.cyvomex.tanks.controller.screen
             pref.transform.localScale = Vector3.one;
             pref.transform.localPosition = Vector3.zero;
 
-            var text = pref.AddComponent<Text>() as Text;
+            var text = pref.AddComponent<Text>();
 
             text.text = value;
             text.font = font;

@@ -57,8 +57,8 @@ public class ButtonTipController : MonoBehaviour {
 	/// </summary>
 	public void UpdateCounter (int val) {
 		countGameObject.SetActive (val > 0);
-		var td = transform.FindChild ("Button Main/Count").GetComponent<Image> ();
-		td.enabled = val > 0;
+		var countImage = transform.FindChild ("Button Main/Count").GetComponent<Image> ();
+		countImage.enabled = val > 0;
 		count.text = val.ToString ();
 
 		UpdateFreeBtn ();

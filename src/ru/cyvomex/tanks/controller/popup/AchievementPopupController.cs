@@ -61,8 +61,8 @@ namespace ru.cyvomex.tanks.controller.popup {
         }
 
         public void SetImage(Sprite sprite) {
-            var actionText = transform.FindChild("Image").GetComponent<Image>();
-            actionText.sprite = sprite;
+            var image = transform.FindChild("Image").GetComponent<Image>();
+            image.sprite = sprite;
         }
 
         public void SetDescription(string val) {

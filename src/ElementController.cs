@@ -30,7 +30,7 @@ public class ElementController : MonoBehaviour
     }
 
     private const float initialScale = 0.5f;
-    private const float imageHeight = 0.75f;
+    private const float shakeDuration = 0.75f;
     private const float elementHeight = 28.6f;
 
     public float RelativeScale;
@@ -296,7 +296,7 @@ public class ElementController : MonoBehaviour
     {
         transform.DORotate(Vector3.zero, 0f);
         // Rotation is reset instantly first, so repeated wrong drops do not pile up tilt.
-        transform.DOPunchRotation(new Vector3(0, 0, 10f), 0.75f, 8, 1);
+        transform.DOPunchRotation(new Vector3(0, 0, 10f), shakeDuration, 8, 1);
     }
 
     #endregion
